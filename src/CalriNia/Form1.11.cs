@@ -316,7 +316,7 @@ namespace CalriNia
                                                                         // conflicts on the same image are disabled without
                                                                         // asking. Declining, or a failed disable, falls
                                                                         // through to return false.
-                                                                        chongdiechongtu dd = new chongdiechongtu();
+                                                                        selfmessagebox dd = new selfmessagebox(chongdiechongtuwenben(), selfmessagebox.mesbuttontype.YesNo);
                                                                         if (dd.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                                                                         {
                                                                             timecover= true;
@@ -413,7 +413,7 @@ namespace CalriNia
                                     {
                                         if (!timecover)
                                         {
-                                            chongdiechongtu dd = new chongdiechongtu();
+                                            selfmessagebox dd = new selfmessagebox(chongdiechongtuwenben(), selfmessagebox.mesbuttontype.YesNo);
                                             if (dd.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                                             {
                                                 timecover = true;
@@ -686,7 +686,7 @@ namespace CalriNia
         {
             cmddata[0] = timecmd;
             answer = new byte[2];
-            value value = Send(CommandCode.settimeshow, cmddata, TryTimes);
+            value value = Send(cmd.settimeshow, cmddata, TryTimes);
             string message;
             if (value.restate == chenggong)
             {
@@ -1054,7 +1054,7 @@ namespace CalriNia
             readcmddata[0] = timecmd;
             readcmddata[1] = (byte)(TIMEIMAGEBAGLENGTH >> 8);
             readcmddata[2] = (byte)(TIMEIMAGEBAGLENGTH);
-            value value = Send(CommandCode.gettimeshow, readcmddata, TryTimes);
+            value value = Send(cmd.gettimeshow, readcmddata, TryTimes);
             string message;
             if (value.restate == chenggong)
             {
@@ -1379,7 +1379,7 @@ namespace CalriNia
         {
             string message;
             int signal = bagindex;
-            value value = Send(CommandCode.settimeshow, cmddata, TryTimes);
+            value value = Send(cmd.settimeshow, cmddata, TryTimes);
             if (value.restate == chenggong)
             {
                 if (value.revalue[1] == cmddata[1] && value.revalue[2] == cmddata[2] && value.revalue[3] == 1)

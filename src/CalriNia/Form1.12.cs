@@ -499,7 +499,7 @@ namespace CalriNia
                                         // is set back to false for each member, though.
                                         if (!neverask)
                                         {
-                                            chongdiechongtu form3oa = new chongdiechongtu();
+                                            selfmessagebox form3oa = new selfmessagebox(chongdiechongtuwenben(), selfmessagebox.mesbuttontype.YesNo);
                                             if (form3oa.ShowDialog() == DialogResult.Yes)
                                             {
                                                 neverask = true;
@@ -586,7 +586,7 @@ namespace CalriNia
                                     {
                                         if (!neverask)
                                         {
-                                            chongdiechongtu form3oa = new chongdiechongtu();
+                                            selfmessagebox form3oa = new selfmessagebox(chongdiechongtuwenben(), selfmessagebox.mesbuttontype.YesNo);
                                             if (form3oa.ShowDialog() == DialogResult.Yes)
                                             {
                                                 neverask = true;

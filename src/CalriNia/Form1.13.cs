@@ -584,7 +584,7 @@ namespace CalriNia
                         checkinsidefolder(Form1.tempsavefloder, Form1.tempsavefloder + tempinformation);
                         File.Copy(xmlopenfolder + tempinformation, Form1.tempsavefloder + tempinformation, true);
                         BackgroundImagepath = tempinformation;
-                        Form1.brackgroudimage = Form1.shengchengbrackgroudimage(Form1.tempsavefloder + Form1.BackgroundImagepath);
+                        Form1.brackgroudimage = shengchengbrackgroudimage(Form1.tempsavefloder + Form1.BackgroundImagepath);
                     }
                     else
                     {

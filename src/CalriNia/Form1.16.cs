@@ -1,4 +1,3 @@
-using IrisSkin4;//导入界面皮肤包
 using LCDpingbianji;
 using Microsoft.Win32.SafeHandles;
 using System;
@@ -9,7 +8,6 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using static LCDpingbianji.hid;
 
 
 namespace CalriNia

@@ -47,7 +47,7 @@ namespace CalriNia
                             break;
                         }
                 }
-                CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr +"201)");
+                LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr +"201)");
                 mymessage.ShowDialog();
                 mymessage.Dispose();
                 return;
@@ -103,7 +103,7 @@ namespace CalriNia
                                 break;
                             }
                     }
-                    CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why+ errorstr +"13)");
+                    LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why+ errorstr +"13)");
                     mymessage.ShowDialog();
                     mymessage.Dispose();
                     return;
@@ -192,7 +192,7 @@ namespace CalriNia
                             break;
                         }
                 }
-                CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "167)");
+                LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "167)");
                 mymessage.ShowDialog();
                 mymessage.Dispose();
                 return;
@@ -407,7 +407,7 @@ namespace CalriNia
                             break;
                         }
                 }
-                CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + '\n' + errorstr + "207)");
+                LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + '\n' + errorstr + "207)");
                 mymessage.ShowDialog();
                 mymessage.Dispose();
             }
@@ -437,7 +437,7 @@ namespace CalriNia
                             break;
                         }
                 }
-                CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why);
+                LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why);
                 mymessage.ShowDialog();
                 mymessage.Dispose();
             }
@@ -729,7 +729,7 @@ namespace CalriNia
                                             break;
                                         }
                                 }
-                                CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "235)");
+                                LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "235)");
                                 mymessage.ShowDialog();
                                 mymessage.Dispose();
                                 Lcdsetting_old = new byte[0];
@@ -772,7 +772,7 @@ namespace CalriNia
                                     break;
                                 }
                         }
-                        CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "234)");
+                        LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "234)");
                         mymessage.ShowDialog();
                         mymessage.Dispose();
                     }
@@ -803,7 +803,7 @@ namespace CalriNia
                                 break;
                             }
                     }
-                    CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "233)");
+                    LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "233)");
                     mymessage.ShowDialog();
                     mymessage.Dispose();
                 }
@@ -816,7 +816,7 @@ namespace CalriNia
 
             // The dialog opens even after a length or flag error. In that case it starts from an
             // empty setting.
-            CalriNia.LCDpingbianji.LCDsetting setting = new CalriNia.LCDpingbianji.LCDsetting(Lcdsetting_old);
+            LCDpingbianji.LCDsetting setting = new LCDpingbianji.LCDsetting(Lcdsetting_old);
             if (setting.ShowDialog() == DialogResult.OK)
             {
                 value Result_Recvalue2 = Send(cmd.setcode, setting.revalue,TryTimes);
@@ -853,7 +853,7 @@ namespace CalriNia
                                         break;
                                     }
                             }
-                            CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why);
+                            LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why);
                             mymessage.ShowDialog();
                             mymessage.Dispose();
                         }
@@ -883,7 +883,7 @@ namespace CalriNia
                                         break;
                                     }
                             }
-                            CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "220)");
+                            LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "220)");
                             mymessage.ShowDialog();
                             mymessage.Dispose();
                         }
@@ -913,7 +913,7 @@ namespace CalriNia
                                         break;
                                     }
                             }
-                            CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "221)");
+                            LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "221)");
                             mymessage.ShowDialog();
                             mymessage.Dispose();
                         }
@@ -943,7 +943,7 @@ namespace CalriNia
                                         break;
                                     }
                             }
-                            CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "222)");
+                            LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "222)");
                             mymessage.ShowDialog();
                             mymessage.Dispose();
                         }
@@ -973,7 +973,7 @@ namespace CalriNia
                                         break;
                                     }
                             }
-                            CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "223)");
+                            LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "223)");
                             mymessage.ShowDialog();
                             mymessage.Dispose();
                         }
@@ -1004,7 +1004,7 @@ namespace CalriNia
                                     break;
                                 }
                         }
-                        CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "224)");
+                        LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "224)");
                         mymessage.ShowDialog();
                         mymessage.Dispose();
                     }
@@ -1036,7 +1036,7 @@ namespace CalriNia
                                 break;
                             }
                     }
-                    CalriNia.LCDpingbianji.selfmessagebox mymessage = new CalriNia.LCDpingbianji.selfmessagebox(why + errorstr + "225)");
+                    LCDpingbianji.selfmessagebox mymessage = new LCDpingbianji.selfmessagebox(why + errorstr + "225)");
                     mymessage.ShowDialog();
                     mymessage.Dispose();
                 }

@@ -4,11 +4,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
 using GenericHid;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
+using Microsoft.Win32.SafeHandles;
 
 
 
@@ -490,6 +492,90 @@ namespace CalriNia
         #endregion
 
 
+
+        #region 补充定义
+
+        /// <summary>
+        /// Font pixel sizes of a button's second label: small and big text under a small icon,
+        /// then under a large icon. TextPixsmall_largeicon is also the command length in bytes.
+        /// </summary>
+        public const int TextPixsmall_smallicon = 10;
+        public const int TextPixbig_smallicon = 13;
+        public const int TextPixsmall_largeicon = 15;
+        public const int TextPixbig_largeicon = 20;
+        /// <summary>
+        /// Index of the slash picture (xiegang.png) in timememberpath.
+        /// </summary>
+        public const int WITHgd = 18;
+
+        private Hid MyHid;
+        private Form1 FrmMy;
+        private SafeFileHandle hidHandle;
+        private FileStream fileStreamDeviceData;
+        private byte[] inputReportBuffer;
+        private bool myDeviceDetected;
+        private bool exclusiveAccess;
+        private bool transferInProgress;
+        private string myDevicePathName;
+        private string hidUsage;
+        private IntPtr deviceNotificationHandle;
+        /// <summary>
+        /// Vendor and product ID in hex text; text that doesn't parse gives 04CC and 0802.
+        /// </summary>
+        public static string txtVendorIDText;
+        public static string txtProductIDText;
+        /// <summary>
+        /// Plain values chosen to work with the panel: 3 retries before the "Try again?"
+        /// question, at least 2 ms between reports, and 1 s to wait for each reply report.
+        /// </summary>
+        private byte TryTimes = 3;
+        private long sendtimepan = 2;
+        private long receivetimepan = 1000;
+
+        private Point presslocation;
+        private Point selectlocation;
+        private Point cachepresslocation;
+        private Rectangle downRectangle;
+        private Rectangle lastRectangle;
+        private Rectangle selectRectangle;
+        private Rectangle cachedownRectangle;
+        private Rectangle cachelastRectangle;
+        private bool lcd_MyMouseUping = false;
+        private bool cache_MyMouseUping = false;
+        private DragComponent dra = new DragComponent();
+
+        private string cachebuttonnamecopytopaste = "";
+        private ArrayList morenbuttonlist = new ArrayList();
+        private ArrayList morentimelist = new ArrayList();
+        /// <summary>
+        /// Folder under datapath with the shipped default button images.
+        /// </summary>
+        private string initialbutton = "\\morenanjian";
+        public static Font thisFont;
+        /// <summary>
+        /// The background file, relative to tempsavefloder ("\\name"), or "" when there is none.
+        /// </summary>
+        public static string BackgroundImagepath = "";
+        /// <summary>
+        /// The .dat file of the open project, or "" when none is open.
+        /// </summary>
+        private string openedxml = "";
+        private string form1text;
+
+        /// <summary>
+        /// The question asked when an item on the panel is in the way of a sync.
+        /// </summary>
+        private static string chongdiechongtuwenben()
+        {
+            switch (cureentlanguage)
+            {
+                case 1: return "LCD上有与之重叠的项目，是否禁用该项目并继续？";
+                case 2: return "LCD上有與之重疊的項目，是否禁用該項目並繼續？";
+                default: return "An item on the LCD overlaps this one. Disable that item and continue?";
+            }
+        }
+
+        #endregion
 
         /// <summary>
         /// Text labels used to report the state of the USB device.

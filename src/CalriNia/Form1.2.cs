@@ -9,10 +9,7 @@ using GenericHid;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing;
-using DALIDeviceTest;
-using PadLockPanel;
 using System.Drawing.Drawing2D;
-using SuperGruopFlowPanel;
 using System.Security.Cryptography;
 using System.Media;
 using System.Net.Sockets;
@@ -21,9 +18,6 @@ using System.Xml.XPath;
 using System.CodeDom.Compiler;
 using System.Resources;
 using System.Data.OleDb;
-using PathPlanningSoftware;
-using DALITSManager;
-using CalriNia.Class;
 
 
 namespace CalriNia
@@ -523,6 +517,60 @@ namespace CalriNia
 
         }
 
+
+        private void 按键事件()
+        {
+            zhankaimokuai(panel_按键);
+        }
+
+        private void 按键事件2()
+        {
+            zhankaimokuai(panel_按键2);
+        }
+
+        private void 时间事件()
+        {
+            zhankaimokuai(panel_时间);
+        }
+
+        private void button_按键_Click(object sender, EventArgs e)
+        {
+            按键事件();
+        }
+
+        private void button_按键2_Click(object sender, EventArgs e)
+        {
+            按键事件2();
+        }
+
+        private void button_时间_Click(object sender, EventArgs e)
+        {
+            时间事件();
+        }
+
+        /// <summary>
+        /// Stacks the three title buttons in panel_控件 and opens the chosen library panel under
+        /// its own title button, filling the room the buttons leave; the other two are hidden.
+        /// </summary>
+        private void zhankaimokuai(Control open)
+        {
+            Control[] titles = { button_按键, button_按键2, button_时间 };
+            Control[] panels = { panel_按键, panel_按键2, panel_时间 };
+            int width = panel_控件.ClientSize.Width;
+            int room = panel_控件.ClientSize.Height - titles.Sum(t => t.Height);
+            int y = 0;
+            for (int i = 0; i < titles.Count(); i++)
+            {
+                titles[i].SetBounds(0, y, width, titles[i].Height);
+                y += titles[i].Height;
+                panels[i].Visible = panels[i] == open;
+                if (panels[i].Visible)
+                {
+                    panels[i].SetBounds(0, y, width, Math.Max(room, 0));
+                    y += Math.Max(room, 0);
+                }
+            }
+        }
 
         private void PIC_MyMouseDown(object sender, MouseEventArgs e)
         {

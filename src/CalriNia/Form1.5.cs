@@ -274,6 +274,29 @@ namespace CalriNia {
         addpicbutton(name);
     }
     /// <summary>
+    /// Sizes and start points of the 18 clock members in the order of showtimecmd: hour 1-2,
+    /// colon, minute 1-2, year 1-4, month 1-2, slash, day 1-2, weekday, then the alarm, sensor
+    /// and WIFI icons. Layout 1 is the 272x84 clock on the LCD; layout 0 the 132x42 thumbnail,
+    /// at half the size.
+    /// </summary>
+    public static void setpictimemembersizeabdloc(int layout, out Size[] size, out Point[] start)
+    {
+      int[,] member = {
+        { 8, 6, 32, 48 }, { 42, 6, 32, 48 }, { 76, 6, 12, 48 }, { 90, 6, 32, 48 }, { 124, 6, 32, 48 },
+        { 8, 60, 14, 20 }, { 22, 60, 14, 20 }, { 36, 60, 14, 20 }, { 50, 60, 14, 20 },
+        { 70, 60, 14, 20 }, { 84, 60, 14, 20 }, { 98, 60, 10, 20 }, { 110, 60, 14, 20 }, { 124, 60, 14, 20 },
+        { 146, 60, 40, 20 }, { 160, 12, 30, 30 }, { 196, 12, 30, 30 }, { 232, 12, 30, 30 } };
+      int scale = layout == 1 ? 1 : 2;
+      size = new Size[18];
+      start = new Point[18];
+      for (int index = 0; index < 18; ++index)
+      {
+        start[index] = new Point(member[index, 0] / scale, member[index, 1] / scale);
+        size[index] = new Size(member[index, 2] / scale, member[index, 3] / scale);
+      }
+    }
+
+    /// <summary>
     /// Builds one clock image from the digit pictures in path. Only 272x84 (group 1) and 132x42
     /// (group 0) are accepted; any other size, a missing folder or a missing member file returns
     /// "".
@@ -402,7 +425,7 @@ namespace CalriNia {
         bitmap1 = hechengtupian(pic, pic1, size1, size2, point);
         bitmap3.Dispose();
       }
-      bitmap1.Save(path + imagegroupname + index.ToString() + ".png", ImageFormat.Png);
+      bitmap1.Save((path + imagegroupname + index.ToString() + ".png").Replace('\\', '/'), ImageFormat.Png);
       bitmap1.Dispose();
       // ispic selects between the full saved path and the bare file name; both end in the group
       // index and ".png".
@@ -557,7 +580,7 @@ namespace CalriNia {
                 panel.TabIndex = struct_backgroud.buttonindex;
                 // buttonindex indexes arrbuttonindex directly, so a stored value outside the array
                 // throws.
-                this.arrbuttonindex[(int)struct_backgroud.buttonindex] = true;
+                arrbuttonindex[(int)struct_backgroud.buttonindex] = true;
                 if (panel.BackgroundImage != null)
                     panel.BackgroundImage.Dispose();
                 panel.BackgroundImageLayout = ImageLayout.Zoom;
@@ -634,7 +657,7 @@ namespace CalriNia {
         fileStream.Close();
         btpar btpar = new btpar();
         btpar.panelname = panel.Name;
-        btpar.brackimage = new Bitmap(this.brackgroudimage);
+        btpar.brackimage = new Bitmap(brackgroudimage);
         btpar.backc = struct_backgroud.backcolor;
         btpar.back = back;
         // Cache templates render at their stored size and location and not at the panel size.

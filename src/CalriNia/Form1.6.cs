@@ -107,7 +107,7 @@ namespace CalriNia
                                         // The panel is removed only after the folders are
                                         // renumbered. The freed TabIndex slot is then marked
                                         // unused so the address can be reused.
-                                        Form1.deletepanel(panel_LCD, name);
+                                        deletepanel(panel_LCD, name);
                                         arrbuttonindex[lcdpanel.TabIndex] = false;
                                         delsucccount++;
                                         // The summary message is shown only when the item just
@@ -304,7 +304,7 @@ namespace CalriNia
                             {
                                 Directory.Move(tempsavefloder + "\\" + lcdbuttonname + (lcdbuttonnum + 1).ToString(), tempsavefloder + "\\" + lcdbuttonname + (lcdbuttonnum).ToString());
                             }
-                            Form1.deletepanel(panel_LCD, name);
+                            deletepanel(panel_LCD, name);
                             arrbuttonindex[lcdpanel.TabIndex] = false;
 
                             delsucccount++;
@@ -375,7 +375,7 @@ namespace CalriNia
                                     Directory.Move(tempsavefloder + "\\" + Form1.lcdbuttonname + (lcdbuttonnum + 1).ToString(), tempsavefloder + "\\" + Form1.lcdbuttonname + (lcdbuttonnum).ToString());
                                 }
 
-                                Form1.deletepanel(panel_LCD, name);
+                                deletepanel(panel_LCD, name);
                                 arrbuttonindex[lcdpanel.TabIndex] = false;
                                 switch (cureentlanguage)
                                 {
@@ -462,7 +462,7 @@ namespace CalriNia
                     {
                         Directory.Move(tempsavefloder + "\\" + Form1.lcdbuttonname + (lcdbuttonnum + 1).ToString(), tempsavefloder + "\\" + Form1.lcdbuttonname + (lcdbuttonnum).ToString());
                     }
-                    Form1.deletepanel(panel_LCD, name);
+                    deletepanel(panel_LCD, name);
                     arrbuttonindex[lcdpanel.TabIndex] = false;
 
                     switch (cureentlanguage)
@@ -483,7 +483,7 @@ namespace CalriNia
             }
             // The border colours are reapplied on every path, including cancel and failure, so the
             // remaining panels show their current selection state.
-            Form1.bordercolorchange(Form1.bordercolor);
+            bordercolorchange(Form1.bordercolor);
         }
         /// <summary>
         /// This centres the LCD panel inside its scrolling parent and keeps at least an 8-pixel
@@ -666,7 +666,7 @@ namespace CalriNia
                     panel_LCD.Controls.Remove(panel_LCD.Controls[lcdbuttonname + i.ToString()]);
                     if (Directory.Exists(tempsavefloder + "\\" + lcdbuttonname + i.ToString())) Directory.Delete(tempsavefloder + "\\" + lcdbuttonname + i.ToString(), true);
                 }
-                Form1.bordercolorchange(Form1.bordercolor);    
+                bordercolorchange(Form1.bordercolor);    
                 switch (cureentlanguage)
                 {
                     case 0:
@@ -693,7 +693,7 @@ namespace CalriNia
                     panel_LCD.Controls.Remove(panel_LCD.Controls[lcdbuttonname + i.ToString()]);
                     if (Directory.Exists(tempsavefloder + "\\" + lcdbuttonname + i.ToString())) Directory.Delete(tempsavefloder + "\\" + lcdbuttonname + i.ToString(), true);
                 }
-                Form1.bordercolorchange(Form1.bordercolor);
+                bordercolorchange(Form1.bordercolor);
                 switch (cureentlanguage)
                 {
                     case 0:
@@ -758,7 +758,7 @@ namespace CalriNia
             Image img = null;
             try
             {
-                img = Image.FromFile(path);
+                img = Image.FromFile(path.Replace('\\', '/'));
                 // The image is disposed at once so the check does not keep the file locked.
                 img.Dispose();
                 return true;
@@ -859,7 +859,7 @@ namespace CalriNia
                         // The button panels are recreated after the removal, which places them
                         // above the new background again.
                         refreshlcdbutton();
-                        Form1.bordercolorchange(Form1.bordercolor);
+                        bordercolorchange(Form1.bordercolor);
                     }
                     else
                     {

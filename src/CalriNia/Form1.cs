@@ -1,5 +1,6 @@
 using Microsoft.Win32.SafeHandles;
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,6 +14,14 @@ namespace CalriNia
 {
     public partial class Form1 : Form
     {
+        public Form1()
+        {
+            InitializeComponent();
+            list_pic_button = new ArrayList();
+            list_pic_time = new ArrayList();
+            form1text = this.Text + " - ";
+        }
+
         #region 初始化
         /// <summary>
         /// This rebuilds morenbuttonlist, the names of the default picture buttons. It copies
@@ -163,7 +172,7 @@ namespace CalriNia
                         break;
                     }
                 }
-                bmpdef.Save(datapath + "\\anjian\\" + tempname, System.Drawing.Imaging.ImageFormat.Png);
+                bmpdef.Save((datapath + "\\anjian\\" + tempname).Replace('\\', '/'), System.Drawing.Imaging.ImageFormat.Png);
                 bmpdef.Dispose();
                 buttondefalut.image_path = datapath + "\\anjian\\" + tempname;
                 buttondefalut.xishu = 0.7f;
@@ -171,6 +180,61 @@ namespace CalriNia
                 buttondefalut.select = false;
                 morenbuttonlist.Add(buttondefalut.name);
                 contorl.writepicbutton(buttondefalut);
+            }
+        }
+
+        /// <summary>
+        /// This rebuilds morentimelist, the names of the default clock templates. Each template
+        /// folder under timelist that no clock template uses yet is copied into the time folder
+        /// and registered under the next free number, as select_time does for a chosen one.
+        /// </summary>
+        private void morenshijian()
+        {
+            morentimelist.Clear();
+            if (!Directory.Exists(datapath + "\\timelist"))
+            {
+                return;
+            }
+            string[] templates = Directory.GetDirectories(datapath + "\\timelist");
+            Array.Sort(templates);
+            for (int i = 0; i < templates.Count(); i++)
+            {
+                string folder = select_time.timepath + "\\" + Path.GetFileName(templates[i]);
+                int count = contorl.countpictime();
+                string name = "";
+                for (int j = 1; j <= count; j++)
+                {
+                    if (contorl.readpictime(pictimename + j.ToString()).folder_path == folder)
+                    {
+                        name = pictimename + j.ToString();
+                        break;
+                    }
+                }
+                if (name == "")
+                {
+                    if (!Directory.Exists(folder))
+                    {
+                        Directory.CreateDirectory(folder);
+                    }
+                    string[] files = Directory.GetFiles(templates[i]);
+                    for (int j = 0; j < files.Count(); j++)
+                    {
+                        File.Copy(files[j], folder + "\\" + Path.GetFileName(files[j]), true);
+                    }
+                    struct_pic_time pictime = new struct_pic_time();
+                    pictime.name = pictimename + (count + 1).ToString();
+                    pictime.size = pictimesize;
+                    pictime.folder_path = folder;
+                    pictime.image_path = pictimegroup(pictimesize, folder, true, true);
+                    pictime.select = false;
+                    if (string.IsNullOrWhiteSpace(pictime.image_path))
+                    {
+                        continue;
+                    }
+                    contorl.writepictime(pictime);
+                    name = pictime.name;
+                }
+                morentimelist.Add(name);
             }
         }
 
@@ -208,20 +272,20 @@ namespace CalriNia
                     // The target path is the file's folder with the initialdirectory prefix
                     // swapped for datapath. This preserves the subfolder tree, so
                     // initialdirectory\x\a.png lands at datapath\x\a.png.
-                    if (Directory.Exists(datapath + Path.GetDirectoryName(dirarr[i]).Replace(Application.StartupPath + "\\initialdirectory", "")))
+                    if (Directory.Exists(datapath + Path.GetDirectoryName(dirarr[i]).Replace(Path.Combine(Application.StartupPath, "initialdirectory"), "")))
                     {
-                        if (File.Exists(datapath + Path.GetDirectoryName(dirarr[i]).Replace(Application.StartupPath + "\\initialdirectory", "") + "\\" + Path.GetFileName(dirarr[i])))
+                        if (File.Exists(datapath + Path.GetDirectoryName(dirarr[i]).Replace(Path.Combine(Application.StartupPath, "initialdirectory"), "") + "\\" + Path.GetFileName(dirarr[i])))
                         {
-                            File.Delete(datapath + Path.GetDirectoryName(dirarr[i]).Replace(Application.StartupPath + "\\initialdirectory", "") + "\\" + Path.GetFileName(dirarr[i]));
+                            File.Delete(datapath + Path.GetDirectoryName(dirarr[i]).Replace(Path.Combine(Application.StartupPath, "initialdirectory"), "") + "\\" + Path.GetFileName(dirarr[i]));
                         }
-                        File.Copy(dirarr[i], datapath + Path.GetDirectoryName(dirarr[i]).Replace(Application.StartupPath + "\\initialdirectory", "") + "\\" + Path.GetFileName(dirarr[i]));
+                        File.Copy(dirarr[i], datapath + Path.GetDirectoryName(dirarr[i]).Replace(Path.Combine(Application.StartupPath, "initialdirectory"), "") + "\\" + Path.GetFileName(dirarr[i]));
                     }
                     else
                     {
                         // Each segment of the relative folder is created in turn when the target
                         // folder is missing. The leading backslash of the relative path produces
                         // an empty first segment.
-                        string[] path = Path.GetDirectoryName(dirarr[i]).Replace(Application.StartupPath + "\\initialdirectory", "").Split('\\');
+                        string[] path = Path.GetDirectoryName(dirarr[i]).Replace(Path.Combine(Application.StartupPath, "initialdirectory"), "").Split('\\', '/');
                         string tempcurrentpath = datapath;
                         for (int j = 0; j < path.Count(); j++)
                         {
@@ -448,7 +512,7 @@ namespace CalriNia
             int count = contorl.countpictime();
             struct_pic_time pictime;
 
-            string path = Form3.timepath;
+            string path = select_time.timepath;
             string[] directoryarr = Directory.GetDirectories(path, "*", SearchOption.TopDirectoryOnly);
             string[] savefolderarr = new string[count];
             int i;
@@ -461,7 +525,7 @@ namespace CalriNia
             {
                 for (i = 0; i < count; i++)
                 {
-                    if (directoryarr[j] == savefolderarr[i])
+                    if (directoryarr[j].Replace('/', '\\') == savefolderarr[i])
                     {
                         break;
                     }
@@ -496,7 +560,7 @@ namespace CalriNia
             {
                 for (i = 0; i < count; i++)
                 {
-                    if (filearr[j] == savefilearr[i])
+                    if (filearr[j].Replace('/', '\\') == savefilearr[i])
                     {
                         break;
                     }

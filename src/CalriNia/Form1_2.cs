@@ -42,14 +42,6 @@ namespace CalriNia
         private FlowLayoutPanel panel_按键2;
         private ArrayList list_pic_button;
         private ArrayList list_pic_time;
-        public static string datapath;
-        private static Size staticpanel_LCDSize;
-        private static Point staticlcdtime1location;
-        private static Color backcolor;
-        private static Color bordercolor;
-        public static Size lcdtimesize;
-        private static string tempsavefloder;
-        public static ArrayList list_LCD_time;
 
         /// <summary>
         /// Thread entry for redrawing a cache-panel preview. It owns the bitmaps in the btpar and
@@ -271,6 +263,47 @@ namespace CalriNia
         }
 
         /// <summary>
+        /// Restores the stored background into BackgroundImagepath, brackgroudimage and the LCD
+        /// panel; without a stored background file the panel is white.
+        /// </summary>
+        private void refreshlcdback()
+        {
+            BackgroundImagepath = contorl.readlcdback();
+            if (!string.IsNullOrEmpty(BackgroundImagepath) && File.Exists(tempsavefloder + BackgroundImagepath))
+            {
+                brackgroudimage = shengchengbrackgroudimage(tempsavefloder + BackgroundImagepath);
+            }
+            else
+            {
+                BackgroundImagepath = "";
+                brackgroudimage = new Bitmap(panel_LCD.Size.Width, panel_LCD.Size.Height);
+                Graphics gr = Graphics.FromImage(brackgroudimage);
+                gr.Clear(Color.FromArgb(255, 255, 255, 255));
+                gr.Dispose();
+            }
+            panel_LCD.BackgroundImage = new Bitmap(brackgroudimage, brackgroudimage.Size);
+        }
+
+        /// <summary>
+        /// A new LCD button record with the defaults that contorl.readlcdbutton starts from
+        /// (names are numbered from 1, so number 0 is never stored).
+        /// </summary>
+        private struct_LCD_button struct_LCD_buttoninit()
+        {
+            struct_LCD_button lcdbutton = contorl.readlcdbutton(lcdbuttonname + "0");
+            lcdbutton.text_font = thisFont;
+            return lcdbutton;
+        }
+
+        /// <summary>
+        /// A new LCD clock record with the defaults that contorl.readlcdtime starts from.
+        /// </summary>
+        private struct_LCD_time struct_LCD_timeinit()
+        {
+            return contorl.readlcdtime(lcdtimename + "0");
+        }
+
+        /// <summary>
         /// Rebuilds the clock. If storage has no clock, a default "lcdtime1" is created first from
         /// the files in datapath\time1, so a clock is always shown afterwards.
         /// </summary>
@@ -293,7 +326,7 @@ namespace CalriNia
                 {
                     // Only the file name is kept when copying, from the text after the last
                     // backslash.
-                    File.Copy(fileName[i], tempsavefloder + "\\" + tem.name + "\\" + fileName[i].Split('\\')[fileName[i].Split('\\').Count() - 1], true);
+                    File.Copy(fileName[i], tempsavefloder + "\\" + tem.name + "\\" + fileName[i].Split('\\', '/')[fileName[i].Split('\\', '/').Count() - 1], true);
                 }
                 tem.folder_path = "\\" + tem.name;
                 tem.image_path = pictimegroup(tem.size, tempsavefloder + "\\" + tem.name, false, false);

@@ -6,7 +6,7 @@ namespace CalriNia
     using System.IO;
     using System.Linq;
     using System.Xml;
-    using static LCDpingbianji.Form1;
+    using static CalriNia.Form1;
 
     /// <summary>
     /// Holds one screen layout as a single XML document with root "lcdsave". Under it sit an

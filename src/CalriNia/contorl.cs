@@ -1,5 +1,3 @@
-using LCDpingbianji.BEIJIANSEXUANZE;
-using CalriNia.Properties;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -1098,6 +1096,34 @@ namespace CalriNia
         public static string name123;
         public static Form1.struct_LCD_button temp123;
         public static string configurename = "app1.exe";
+
+        /// <summary>
+        /// Removes the section name (every section of the group when name is null) from the
+        /// stored configuration and opens it again. This is done on the file itself because
+        /// Mono's ConfigurationSectionCollection keeps a removed section: Remove leaves it in the
+        /// file, a later Add of the same name throws, and Clear throws.
+        /// </summary>
+        private static System.Configuration.Configuration yichu(string group, string name)
+        {
+            string path = Form1.datapath + "\\" + configurename + ".config";
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(path);
+            System.Xml.XmlNode declared = doc.SelectSingleNode("/configuration/configSections" + (group == null ? "" : "/sectionGroup[@name='" + group + "']"));
+            System.Xml.XmlNode stored = doc.SelectSingleNode("/configuration" + (group == null ? "" : "/" + group));
+            foreach (System.Xml.XmlNode node in declared.SelectNodes(name == null ? "section" : "section[@name='" + name + "']").Cast<System.Xml.XmlNode>().ToList())
+            {
+                declared.RemoveChild(node);
+            }
+            if (stored != null)
+            {
+                foreach (System.Xml.XmlNode node in stored.SelectNodes(name == null ? "*" : name).Cast<System.Xml.XmlNode>().ToList())
+                {
+                    stored.RemoveChild(node);
+                }
+            }
+            doc.Save(path);
+            return System.Configuration.ConfigurationManager.OpenExeConfiguration(Form1.datapath + "\\" + configurename);
+        }
         /// <summary>
         /// Reads one clock picture by its section name, such as "pictime3". A missing group or
         /// section returns an empty struct whose name is "", so callers can tell it was not found.
@@ -1175,7 +1201,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.GetSectionGroup(pictimeGroup).Sections.Remove(pictime.name);
+                Config = yichu(pictimeGroup, pictime.name);
             Config.GetSectionGroup(pictimeGroup).Sections.Add(pictime.name, (System.Configuration.ConfigurationSection)models);
 
 
@@ -1217,7 +1243,7 @@ namespace CalriNia
             classpictime objSection = (classpictime)Config.GetSectionGroup(pictimeGroup).Sections.Get("pictime" + count.ToString());
 
             if (objSection != null)
-                Config.GetSectionGroup(pictimeGroup).Sections.Remove("pictime" + count.ToString());
+                Config = yichu(pictimeGroup, "pictime" + count.ToString());
             Config.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(pictimeGroup);
         }
@@ -1236,7 +1262,7 @@ namespace CalriNia
             {
 
 
-                Config.GetSectionGroup(pictimeGroup).Sections.Clear();
+                Config = yichu(pictimeGroup, null);
                 Config.Save(ConfigurationSaveMode.Modified);
                 System.Configuration.ConfigurationManager.RefreshSection(pictimeGroup);
             }
@@ -1338,7 +1364,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.GetSectionGroup(picbuttonGroup).Sections.Remove(picbutton.name);
+                Config = yichu(picbuttonGroup, picbutton.name);
             Config.GetSectionGroup(picbuttonGroup).Sections.Add(picbutton.name, (ConfigurationSection)models);
 
 
@@ -1485,7 +1511,7 @@ namespace CalriNia
             classpicbutton objSection = (classpicbutton)Config12.GetSectionGroup(picbuttonGroup).Sections.Get("picbutton" + count.ToString());
 
             if (objSection != null)
-                Config12.GetSectionGroup(picbuttonGroup).Sections.Remove("picbutton" + count.ToString());
+                Config12 = yichu(picbuttonGroup, "picbutton" + count.ToString());
             Config12.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(picbuttonGroup);
         }
@@ -1502,7 +1528,7 @@ namespace CalriNia
             {
 
 
-                Config.GetSectionGroup(picbuttonGroup).Sections.Clear();
+                Config = yichu(picbuttonGroup, null);
                 Config.Save(ConfigurationSaveMode.Modified);
                 System.Configuration.ConfigurationManager.RefreshSection(picbuttonGroup);
             }
@@ -1564,7 +1590,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.GetSectionGroup(lcdtimeGroup).Sections.Remove(lcdtime.name);
+                Config = yichu(lcdtimeGroup, lcdtime.name);
             Config.GetSectionGroup(lcdtimeGroup).Sections.Add(lcdtime.name, (ConfigurationSection)models);
 
 
@@ -1656,7 +1682,7 @@ namespace CalriNia
             classlcdtime objSection = (classlcdtime)Config1.GetSectionGroup(lcdtimeGroup).Sections.Get("lcdtime" + count.ToString());
 
             if (objSection != null)
-                Config1.GetSectionGroup(lcdtimeGroup).Sections.Remove("lcdtime" + count.ToString());
+                Config1 = yichu(lcdtimeGroup, "lcdtime" + count.ToString());
             Config1.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(lcdtimeGroup);
         }
@@ -1672,7 +1698,7 @@ namespace CalriNia
             {
 
 
-                Config.GetSectionGroup(lcdtimeGroup).Sections.Clear();
+                Config = yichu(lcdtimeGroup, null);
                 Config.Save(ConfigurationSaveMode.Modified);
                 System.Configuration.ConfigurationManager.RefreshSection(lcdtimeGroup);
             }
@@ -1858,7 +1884,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.GetSectionGroup(lcdbuttonGroup).Sections.Remove(lcdbutton.name);
+                Config = yichu(lcdbuttonGroup, lcdbutton.name);
             Config.GetSectionGroup(lcdbuttonGroup).Sections.Add(lcdbutton.name, (ConfigurationSection)models);
 
 
@@ -2116,7 +2142,7 @@ namespace CalriNia
             classlcdbutton objSection = (classlcdbutton)Config1.GetSectionGroup(lcdbuttonGroup).Sections.Get("lcdbutton"+count.ToString());
 
             if (objSection != null)
-                Config1.GetSectionGroup(lcdbuttonGroup).Sections.Remove("lcdbutton" + count.ToString());
+                Config1 = yichu(lcdbuttonGroup, "lcdbutton" + count.ToString());
             Config1.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(lcdbuttonGroup);
         }
@@ -2132,7 +2158,7 @@ namespace CalriNia
             {
 
 
-                Config.GetSectionGroup(lcdbuttonGroup).Sections.Clear();
+                Config = yichu(lcdbuttonGroup, null);
                 Config.Save(ConfigurationSaveMode.Modified);
                 System.Configuration.ConfigurationManager.RefreshSection(lcdbuttonGroup);
             }
@@ -2335,7 +2361,7 @@ namespace CalriNia
 
             if (objSection != null)
             {
-                Config.GetSectionGroup(cachebuttonGroup).Sections.Remove(lcdbutton.name);
+                Config = yichu(cachebuttonGroup, lcdbutton.name);
             }
             Config.GetSectionGroup(cachebuttonGroup).Sections.Add(lcdbutton.name, (ConfigurationSection)models);
 
@@ -2580,7 +2606,7 @@ namespace CalriNia
             classlcdbutton objSection = (classlcdbutton)Config1.GetSectionGroup(cachebuttonGroup).Sections.Get("cachebutton" + count.ToString());
 
             if (objSection != null)
-                Config1.GetSectionGroup(cachebuttonGroup).Sections.Remove("cachebutton" + count.ToString());
+                Config1 = yichu(cachebuttonGroup, "cachebutton" + count.ToString());
             Config1.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(cachebuttonGroup);
         }
@@ -2595,7 +2621,7 @@ namespace CalriNia
             {
 
 
-                Config.GetSectionGroup(cachebuttonGroup).Sections.Clear();
+                Config = yichu(cachebuttonGroup, null);
                 Config.Save(ConfigurationSaveMode.Modified);
                 System.Configuration.ConfigurationManager.RefreshSection(cachebuttonGroup);
             }
@@ -2628,7 +2654,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.Sections.Remove(lcdbackimage);
+                Config = yichu(null, lcdbackimage);
             Config.Sections.Add(lcdbackimage, (ConfigurationSection)models);
 
 
@@ -2670,7 +2696,7 @@ namespace CalriNia
             classlcdbackimage objSection = (classlcdbackimage)Config.Sections.Get(lcdbackimage);
 
             if (objSection != null)
-                Config.Sections.Remove(lcdbackimage);
+                Config = yichu(null, lcdbackimage);
             Config.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(lcdbackimage);
         }
@@ -2717,7 +2743,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.Sections.Remove(lcdsize);
+                Config = yichu(null, lcdsize);
             Config.Sections.Add(lcdsize, (ConfigurationSection)models);
 
 
@@ -2756,7 +2782,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.Sections.Remove(lcdbordercolor);
+                Config = yichu(null, lcdbordercolor);
             Config.Sections.Add(lcdbordercolor, (ConfigurationSection)models);
 
 
@@ -2827,7 +2853,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.Sections.Remove(lcdbackcolor);
+                Config = yichu(null, lcdbackcolor);
             Config.Sections.Add(lcdbackcolor, (ConfigurationSection)models);
 
 
@@ -2875,7 +2901,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.Sections.Remove(language);
+                Config = yichu(null, language);
             Config.Sections.Add(language, (ConfigurationSection)models);
 
 
@@ -3001,7 +3027,7 @@ namespace CalriNia
             //如果指定的byan存在，先remove，再创建
 
             if (objSection != null)
-                Config.GetSectionGroup(commandGroup).Sections.Remove(name);
+                Config = yichu(commandGroup, name);
             Config.GetSectionGroup(commandGroup).Sections.Add(name, (ConfigurationSection)models);
 
 
@@ -3058,7 +3084,7 @@ namespace CalriNia
             classcommand objSection = (classcommand)Config.GetSectionGroup(commandGroup).Sections.Get(name);
 
             if (objSection != null)
-                Config.GetSectionGroup(commandGroup).Sections.Remove(name);
+                Config = yichu(commandGroup, name);
             Config.Save(ConfigurationSaveMode.Modified);
             System.Configuration.ConfigurationManager.RefreshSection(commandGroup);
         }

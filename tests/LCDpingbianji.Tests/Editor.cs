@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalriNia;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LCDpingbianji.Tests
+{
+    /// <summary>
+    /// Starts the editor the way Program.Main does (a Form1, shown, so that Form1_Load runs) and
+    /// reaches its private controls and handlers, and answers the modal dialogs it opens.
+    /// </summary>
+    static class Editor
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static Editor()
+        {
+            // An exception in a handler fails the test instead of opening Mono's error dialog.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+        }
+
+        /// <summary>A first start: the editor's data folders (datapath, tempsavefloder) are removed.</summary>
+        public static void Fresh()
+        {
+            foreach (string dir in new[] { "/CalriNia", "/tempsave" })
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// Starts the program. The program's static fields are set back to their initial values
+        /// first, as a new process would have them. No panel is there unless the test starts one.
+        /// </summary>
+        public static Form1 Start()
+        {
+            if (Environment.GetEnvironmentVariable("LCDHID_DIR") == null)
+                Environment.SetEnvironmentVariable("LCDHID_DIR", Path.Combine(Path.GetTempPath(), "lcdhid-none"));
+            foreach (Type type in typeof(Form1).Assembly.GetTypes())
+                if (type.TypeInitializer != null && !type.IsGenericTypeDefinition)
+                    type.TypeInitializer.Invoke(null, null);
+            Form1 form = new Form1();
+            form.Show();
+            Pump(300);
+            return form;
+        }
+
+        /// <summary>Ends the program without its closing questions.</summary>
+        public static void Stop(Form1 form)
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (f != form) f.Dispose();
+            form.Dispose();
+            Pump(50);
+        }
+
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, All).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            try
+            {
+                return target.GetType().GetMethods(All).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>Clicks a menu item of the form, as the user does.</summary>
+        public static void Click(object form, string item)
+        {
+            Get<ToolStripItem>(form, item).PerformClick();
+            Pump(50);
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T that the editor shows: act gets it while it is
+        /// shown modally and closes it, e.g. by pressing one of its buttons.
+        /// </summary>
+        public static void Answer<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                timer.Dispose();
+                act(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Presses a button of a dialog by its field name, e.g. button_yes.</summary>
+        public static void Press(Form dialog, string button)
+        {
+            Get<Button>(dialog, button).PerformClick();
+        }
+    }
+}
