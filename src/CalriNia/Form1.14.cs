@@ -326,10 +326,10 @@ namespace CalriNia
         {
             //右键
             LCDpingbianji.select_anjian myfrm = new LCDpingbianji.select_anjian();
-            changesizeenable = false;
             list_beijingse.Clear();//已选择按键列表清零
             //选择
             CANCEL_SELECT(sender, e);
+            changesizeenable = false;
             select_panel_name = "";
 
             myfrm.Show(this);
@@ -1222,6 +1222,13 @@ namespace CalriNia
         {
 
         }
+        /// <summary>
+        /// Reads the layout from the panel into the editor: the background (readbackimage) and
+        /// every enabled button (readallbutton) replace what the editor shows. The helpers put
+        /// the images into a read folder and store full paths; they are then brought into the
+        /// editor's own places as Open does, "\name" relative to tempsavefloder (background)
+        /// or to the button's folder. The clock is not read.
+        /// </summary>
         private void 读取LCD屏方案ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DialogResult tempdl;
@@ -1232,6 +1239,79 @@ namespace CalriNia
             byte data;
             string appdatapath;
 
+            switch (cureentlanguage)
+            {
+                case 1:
+                    buf = "是否用LCD屏的方案替换编辑器中的方案？";
+                    break;
+                case 2:
+                    buf = "是否用LCD屏的方案替換編輯器中的方案？";
+                    break;
+                default:
+                    buf = "Replace the editor's layout with the LCD's?";
+                    break;
+            }
+            mymessagebox = new LCDpingbianji.selfmessagebox(buf, LCDpingbianji.selfmessagebox.mesbuttontype.YesNo);
+            tempdl = mymessagebox.ShowDialog();
+            mymessagebox.Dispose();
+            if (tempdl != DialogResult.Yes)
+                return;
+
+            appdatapath = tempsavefloder + "\\readlcd";
+            if (Directory.Exists(appdatapath))
+                Directory.Delete(appdatapath, true);
+            Directory.CreateDirectory(appdatapath + "\\backimage");
+            if (!readbackimage(appdatapath))
+                return;
+
+            // The editor's buttons are removed as Delete all does without the panel.
+            int count = contorl.countlcdbutton();
+            contorl.deletealllcdbutton();
+            for (int i = 1; i <= count; i++)
+            {
+                arrbuttonindex[panel_LCD.Controls[lcdbuttonname + i.ToString()].TabIndex] = false;
+                panel_LCD.Controls.Remove(panel_LCD.Controls[lcdbuttonname + i.ToString()]);
+                if (Directory.Exists(tempsavefloder + "\\" + lcdbuttonname + i.ToString())) Directory.Delete(tempsavefloder + "\\" + lcdbuttonname + i.ToString(), true);
+            }
+            bool allread = readallbutton(appdatapath);
+
+            buf = contorl.readlcdback();
+            BackgroundImagepath = "\\" + buf.Split('\\')[buf.Split('\\').Count() - 1];
+            File.Copy(buf, tempsavefloder + BackgroundImagepath, true);
+            contorl.writelcdback(BackgroundImagepath);
+            for (int i = 1; i <= contorl.countlcdbutton(); i++)
+            {
+                struct_LCD_button lcdb = contorl.readlcdbutton(lcdbuttonname + i.ToString());
+                buf1 = "\\" + lcdb.image_path_back.Split('\\')[lcdb.image_path_back.Split('\\').Count() - 1];
+                Directory.CreateDirectory(tempsavefloder + "\\" + lcdb.name);
+                File.Copy(lcdb.image_path_back, tempsavefloder + "\\" + lcdb.name + buf1, true);
+                lcdb.image_path_back = buf1;
+                contorl.writelcdbutton(lcdb);
+            }
+            Directory.Delete(appdatapath, true);
+
+            refreshlcdback();
+            list_LCD_time.Clear();
+            refreshlcdtime();
+            refreshlcdbutton();
+            bordercolorchange(bordercolor);
+            if (!allread)
+                return;
+            switch (cureentlanguage)
+            {
+                case 1:
+                    buf = "读取成功！";
+                    break;
+                case 2:
+                    buf = "讀取成功！";
+                    break;
+                default:
+                    buf = "Successful";
+                    break;
+            }
+            mymessagebox = new LCDpingbianji.selfmessagebox(buf);
+            mymessagebox.ShowDialog();
+            mymessagebox.Dispose();
         }
 
     }

@@ -25,7 +25,7 @@ namespace CalriNia
 			{
 				if (usbgetlocationandsize(out p1, out s1, false))
 				{
-					struct_LCD_button lcdb = new struct_LCD_button();
+					struct_LCD_button lcdb = struct_LCD_buttoninit();
 					lcdb.size = s1;
 					lcdb.location = p1;
 					if (usbgetimagequantity(s1))
@@ -41,7 +41,7 @@ namespace CalriNia
 								if (s1.Width * s1.Height * 2 == backimage.Count())
 								{
 									Bitmap back = byte565toimage(s1, backimage);
-									back.Save(temppath + @"\" + anjianindex);
+									back.Save((temppath + @"\" + anjianindex).Replace('\\', '/'));
 									lcdb.image_path_back = temppath + @"\" + anjianindex;
 									byte[] sendData;
 									if (usbgetsenddata(anjianindex, out sendData))
@@ -49,12 +49,13 @@ namespace CalriNia
 
 										lcdb.com = sendData;
 										lcdb.name = lcdbuttonname;
-										lcdb.name += contorl.countlcdbutton().ToString();
+										lcdb.name += (contorl.countlcdbutton() + 1).ToString();
 										// Device edit numbers for buttons are even and start at 2,
 										// as in the disable loop below. So 2 maps to slot 0 and 8
 										// maps to slot 3.
 										lcdb.buttonindex = (byte)(anjianindex / 2 - 1);
 										contorl.writelcdbutton(lcdb);
+										return true;
 									}
 								}
 								else
@@ -120,7 +121,7 @@ namespace CalriNia
 										// The image is saved under a fixed name in the backimage
 										// folder, and that path is then recorded as the
 										// background.
-										back.Save(temppath + @"\backimage\272480");
+										back.Save((temppath + @"\backimage\272480").Replace('\\', '/'));
 
 										//添加属性
 										contorl.writelcdback(temppath + @"\backimage\272480");

@@ -513,6 +513,11 @@ namespace CalriNia
         private SafeFileHandle hidHandle;
         private FileStream fileStreamDeviceData;
         private byte[] inputReportBuffer;
+        /// <summary>
+        /// Set by readinputtimeout when its Read has returned, so that a report whose first data
+        /// byte is 0 counts as arrived.
+        /// </summary>
+        private volatile bool inputReportRead;
         private bool myDeviceDetected;
         private bool exclusiveAccess;
         private bool transferInProgress;

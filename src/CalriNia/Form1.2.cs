@@ -170,9 +170,10 @@ namespace CalriNia
                             int num = 1;
                             for (int i = 0; i < num; i++)
                             {
-                                // A fresh zeroed buffer is used for each report, so a nonzero byte
-                                // 1 shows that readinputtimeout has filled it.
+                                // A fresh buffer is used for each report; readinputtimeout sets
+                                // inputReportRead once it has filled it.
                                 inputReportBuffer = new byte[MyHid.Capabilities.InputReportByteLength];
+                                inputReportRead = false;
                                 Thread myThread =
                                         new Thread(new ThreadStart(readinputtimeout));
                                 myThread.Start();
@@ -180,17 +181,17 @@ namespace CalriNia
                                 {
                                     // Polls until data arrives or receivetimepan ms have passed
                                     // since the last send or report.
-                                    if (inputReportBuffer[1] != 0)
+                                    if (inputReportRead)
                                         break;
                                 }
                                 while (sendtime.ElapsedMilliseconds < receivetimepan);
                                 sendtime.Stop();
 
                                 // A report that shows up right at the deadline is still accepted.
-                                // Only a timeout with byte 1 still zero counts as a failure.
+                                // Only a timeout with no report read counts as a failure.
                                 if (sendtime.ElapsedMilliseconds >= receivetimepan)
                                 {
-                                    if (inputReportBuffer[1] == 0)
+                                    if (!inputReportRead)
                                     {
                                         // Stops the reader thread and closes the handle before
                                         // returning, so the next call starts its search again.

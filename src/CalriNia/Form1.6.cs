@@ -86,7 +86,7 @@ namespace CalriNia
                                         // prefix. Int32.Parse throws if a panel name carries
                                         // anything else there.
                                         int lcdbuttonnum = Int32.Parse(name.Substring(lcdbuttonname.Length));
-                                        if (Directory.Exists(name))
+                                        if (Directory.Exists(tempsavefloder + "\\" + name))
                                             contorl.deletelcdbutton(name);
                                         if (Directory.Exists(tempsavefloder + "\\" + name))
                                         {
@@ -363,7 +363,7 @@ namespace CalriNia
                             {
                                 int lcdbuttoncount = contorl.countlcdbutton();
                                 int lcdbuttonnum = Int32.Parse(name.Substring(lcdbuttonname.Length));
-                                if (Directory.Exists(name)) contorl.deletelcdbutton(name);
+                                if (Directory.Exists(tempsavefloder + "\\" + name)) contorl.deletelcdbutton(name);
                                 if (Directory.Exists(tempsavefloder + "\\" + name))
                                 {
                                     Directory.Delete(tempsavefloder + "\\" + name, true);
@@ -817,7 +817,7 @@ namespace CalriNia
                         // Only the file name is kept, with a leading backslash, so that
                         // tempsavefloder + BackgroundImagepath forms a full path. Choosing
                         // "D:\pics\a.jpg" gives "\a.jpg".
-                        BackgroundImagepath = "\\" + openFileDialog_背景.FileName.Split('\\')[openFileDialog_背景.FileName.Split('\\').Count() - 1];
+                        BackgroundImagepath = "\\" + openFileDialog_背景.FileName.Split('\\', '/')[openFileDialog_背景.FileName.Split('\\', '/').Count() - 1];
 
 
                         if (File.Exists(tempsavefloder + BackgroundImagepath))

@@ -929,6 +929,7 @@ namespace CalriNia
         private void readinputtimeout()
         {
             fileStreamDeviceData.Read(inputReportBuffer, 0, inputReportBuffer.Length);
+            inputReportRead = true;
         }
         /// <summary>
         /// Closes an open connection and communication handles.

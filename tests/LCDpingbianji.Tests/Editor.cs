@@ -24,11 +24,15 @@ namespace LCDpingbianji.Tests
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
         }
 
-        /// <summary>A first start: the editor's data folders (datapath, tempsavefloder) are removed.</summary>
+        /// <summary>A first start: the editor's data folders (datapath, tempsavefloder) are emptied.</summary>
         public static void Fresh()
         {
             foreach (string dir in new[] { "/CalriNia", "/tempsave" })
-                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            {
+                if (!Directory.Exists(dir)) continue;
+                foreach (string sub in Directory.GetDirectories(dir)) Directory.Delete(sub, true);
+                foreach (string file in Directory.GetFiles(dir)) File.Delete(file);
+            }
         }
 
         /// <summary>
