@@ -129,7 +129,7 @@ namespace CalriNia
                         {
                             // The last backslash-separated segment is the file name, so files are
                             // copied flat into the component folder.
-                            File.Copy(tempfiles[j], tempsavefloder + "\\" + Form1.lcdbuttonname + (i + 1) + "\\" + tempfiles[j].Split('\\')[tempfiles[j].Split('\\').Count() - 1], true);
+                            File.Copy(tempfiles[j], tempsavefloder + "\\" + Form1.lcdbuttonname + (i + 1) + "\\" + tempfiles[j].Split('\\', '/')[tempfiles[j].Split('\\', '/').Count() - 1], true);
                         }
                     }
 
@@ -150,7 +150,7 @@ namespace CalriNia
                         tempfiles = Directory.GetFiles(Form1.tempsavefloder + "\\" + ((struct_LCD_time)list_LCD_time[i]).name);
                         for (int j = 0; j < tempfiles.Count(); j++)
                         {
-                            File.Copy(tempfiles[j], tempsavefloder + "\\" + ((struct_LCD_time)list_LCD_time[i]).name + "\\" + tempfiles[j].Split('\\')[tempfiles[j].Split('\\').Count() - 1], true);
+                            File.Copy(tempfiles[j], tempsavefloder + "\\" + ((struct_LCD_time)list_LCD_time[i]).name + "\\" + tempfiles[j].Split('\\', '/')[tempfiles[j].Split('\\', '/').Count() - 1], true);
                         }
                     }
 
@@ -186,7 +186,7 @@ namespace CalriNia
                         var temp3 = yulan();
                         // A preview image, yulan.png, is packed along with the project, composed
                         // from the current canvas.
-                        temp3.Save(tempsavefloder + "\\yulan.png");
+                        temp3.Save((tempsavefloder + "\\yulan.png").Replace('\\', '/'));
                         temp3.Dispose();
                         // The .dat is rebuilt from the folder, and the folder is then removed,
                         // since it only exists to be packed.
@@ -493,7 +493,7 @@ namespace CalriNia
                         {
                             File.Copy(tempfiles[j], Form1.tempsavefloder
                                 + "\\" + thistempcachetimeobject.name
-                                + "\\" + tempfiles[j].Split('\\')[tempfiles[j].Split('\\').Count() - 1], true);
+                                + "\\" + tempfiles[j].Split('\\', '/')[tempfiles[j].Split('\\', '/').Count() - 1], true);
                         }
 
 
@@ -746,7 +746,7 @@ namespace CalriNia
                         {
                             File.Copy(tempfiles[j],
                                 tempsavefloder + "\\" + Form1.lcdbuttonname + (i + 1) +
-                                "\\" + tempfiles[j].Split('\\')[tempfiles[j].Split('\\').Count() - 1], true);
+                                "\\" + tempfiles[j].Split('\\', '/')[tempfiles[j].Split('\\', '/').Count() - 1], true);
                         }
                     }
                     //保存标识节点组件
@@ -764,7 +764,7 @@ namespace CalriNia
                         var tempfiles = Directory.GetFiles(Form1.tempsavefloder + "\\" + ((struct_LCD_time)list_LCD_time[i]).name);
                         for (int j = 0; j < tempfiles.Count(); j++)
                         {
-                            File.Copy(tempfiles[j], tempsavefloder + "\\" + ((struct_LCD_time)list_LCD_time[i]).name + "\\" + tempfiles[j].Split('\\')[tempfiles[j].Split('\\').Count() - 1], true);
+                            File.Copy(tempfiles[j], tempsavefloder + "\\" + ((struct_LCD_time)list_LCD_time[i]).name + "\\" + tempfiles[j].Split('\\', '/')[tempfiles[j].Split('\\', '/').Count() - 1], true);
                         }
                     }
                     //保存面板大小
@@ -792,7 +792,7 @@ namespace CalriNia
                         Form1.needsavexml = false;
 
                         var temp3 = yulan();
-                        temp3.Save(tempsavefloder + "\\yulan.png");
+                        temp3.Save((tempsavefloder + "\\yulan.png").Replace('\\', '/'));
                         temp3.Dispose();
                         LCDpingbianji.Packer.Pack(openedxml, tempsavefloder);
                         if (Directory.Exists(tempsavefloder)) Directory.Delete(tempsavefloder, true);
@@ -852,15 +852,15 @@ namespace CalriNia
         /// <summary>
         /// Throws IOException unless path resolves to a location inside basefolder. Both sides go
         /// through Path.GetFullPath, so ".." segments are collapsed before the comparison. The base
-        /// gets exactly one trailing backslash, so "C:\p\proj" does not accept "C:\p\projX\a.png".
+        /// gets exactly one trailing separator, so "C:\p\proj" does not accept "C:\p\projX\a.png".
         /// The comparison ignores case, as Windows paths do. In the open handler the exception
         /// lands in its catch and the open is reported as failed.
         /// </summary>
         private static void checkinsidefolder(string basefolder, string path)
         {
-            // TrimEnd followed by a single "\\" gives one separator whether or not basefolder
+            // TrimEnd followed by a single separator gives one whether or not basefolder
             // already ended with one.
-            string fullbase = Path.GetFullPath(basefolder).TrimEnd('\\') + "\\";
+            string fullbase = Path.GetFullPath(basefolder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             // The target's trailing separator is trimmed so that a folder path compares the same
             // with or without it.
             string fullpath = Path.GetFullPath(path).TrimEnd('\\');

@@ -153,7 +153,7 @@ namespace CalriNia
                 var file = files[i];
                 // The last path segment is the file name, so each default file keeps its name
                 // inside the clock's temp folder.
-                File.Copy(file, tempsavefloder + "\\" + temp.name + "\\" + files[i].Split('\\')[files[i].Split('\\').Count() - 1], true);
+                File.Copy(file, tempsavefloder + "\\" + temp.name + "\\" + files[i].Split('\\', '/')[files[i].Split('\\', '/').Count() - 1], true);
             }
             temp.folder_path = "\\" + temp.name;
             temp.image_path = pictimegroup(temp.size, tempsavefloder + "\\" + temp.name, false, false);

@@ -203,6 +203,8 @@ namespace CalriNia
                             contorl.deletelcdbutton(name);
 
                             deletepanel(panel_LCD, name);
+                            // Under Mono the drag's pending moves still reach the removed panel.
+                            ((Control)sender).LocationChanged -= LCD_panel_LocationChanged;
 
                             //清楚索引索引
                             arrbuttonindex[((Control)sender).TabIndex] = false;
@@ -500,24 +502,24 @@ namespace CalriNia
                 {
                     if ((size.Height - lcdbuttonsize.Height - 4) * (size.Width - lcdbuttonsize.Width - 4) > 32768)
                     {
-                        size.Width = size.Width - (lcdbuttonsize.Width - 4);
-                        size.Height = size.Height - (lcdbuttonsize.Height - 4);
+                        size.Width = size.Width - (lcdbuttonsize.Width + 4);
+                        size.Height = size.Height - (lcdbuttonsize.Height + 4);
                         continue;
                     }
                     else if (size.Height * (size.Width - lcdbuttonsize.Width - 4) > 32768 && (size.Height - lcdbuttonsize.Height - 4) * size.Width > 32768)
                     {
-                        size.Width = size.Width - (lcdbuttonsize.Width - 4);
-                        size.Height = size.Height - (lcdbuttonsize.Height - 4);
+                        size.Width = size.Width - (lcdbuttonsize.Width + 4);
+                        size.Height = size.Height - (lcdbuttonsize.Height + 4);
                         continue;
                     }
                     else if (size.Height * (size.Width - lcdbuttonsize.Width - 4) > 32768 && (size.Height - lcdbuttonsize.Height - 4) * size.Width < 32768)
                     {
-                        size.Height = size.Height - (lcdbuttonsize.Height - 4);
+                        size.Height = size.Height - (lcdbuttonsize.Height + 4);
                         continue;
                     }
                     else if (size.Height * (size.Width - lcdbuttonsize.Width - 4) < 32768 && (size.Height - lcdbuttonsize.Height - 4) * size.Width > 32768)
                     {
-                        size.Width = size.Width - (lcdbuttonsize.Width - 4);
+                        size.Width = size.Width - (lcdbuttonsize.Width + 4);
                         continue;
                     }
                     else
@@ -527,11 +529,11 @@ namespace CalriNia
                         // starting shape.
                         if (size.Height > startsize.Height && size.Width <= startsize.Width)
                         {
-                            size.Height = size.Height - (lcdbuttonsize.Height - 4);
+                            size.Height = size.Height - (lcdbuttonsize.Height + 4);
                         }
                         else if (size.Height <= startsize.Height && size.Width > startsize.Width)
                         {
-                            size.Width = size.Width - (lcdbuttonsize.Width - 4);
+                            size.Width = size.Width - (lcdbuttonsize.Width + 4);
                         }
                         else
                         {
@@ -539,11 +541,11 @@ namespace CalriNia
                             // is taken.
                             if ((size.Height * (size.Width - lcdbuttonsize.Width - 4)) < ((size.Height - lcdbuttonsize.Height - 4) * size.Width))
                             {
-                                size.Height = size.Height - (lcdbuttonsize.Height - 4);
+                                size.Height = size.Height - (lcdbuttonsize.Height + 4);
                             }
                             else
                             {
-                                size.Width = size.Width - (lcdbuttonsize.Width - 4);
+                                size.Width = size.Width - (lcdbuttonsize.Width + 4);
                             }
                         }
 
@@ -552,12 +554,12 @@ namespace CalriNia
                 }
                 else if (size.Height - lcdbuttonsize.Height - 4 > 0)
                 {
-                    size.Height = size.Height - (lcdbuttonsize.Height - 4);
+                    size.Height = size.Height - (lcdbuttonsize.Height + 4);
                     continue;
                 }
                 else if (size.Width - lcdbuttonsize.Width - 4 > 0)
                 {
-                    size.Width = size.Width - (lcdbuttonsize.Width - 4);
+                    size.Width = size.Width - (lcdbuttonsize.Width + 4);
                     continue;
                 }
 

@@ -606,7 +606,7 @@ namespace CalriNia
                                 String sourceName;
                                 String destName;
                                 sourceName = files[jj];
-                                destName = tempsavefloder + "\\" + strut.name + "\\" + files[jj].Split('\\')[files[jj].Split('\\').Count() - 1];
+                                destName = tempsavefloder + "\\" + strut.name + "\\" + files[jj].Split('\\', '/')[files[jj].Split('\\', '/').Count() - 1];
                                 File.Copy(sourceName, destName, true);
                             }
                             // As with buttons, the folder path is stored relative to

@@ -32,7 +32,8 @@ namespace CalriNia {
           // gives (110,55); isselectpanel takes a centre and a size.
           Point point1 = new Point(selectRectangle.X + (selectRectangle.Width - 1) / 2, selectRectangle.Y + (selectRectangle.Height - 1) / 2);
           Size size = selectRectangle.Size;
-          for (int index = 0; index < flowLayoutPanel_cache.Controls.Count; ++index)
+          // Child 0 is the title tile button_biaoti, a Button and not a cache panel.
+          for (int index = 1; index < flowLayoutPanel_cache.Controls.Count; ++index)
             {
               // PointToScreen(0,0) puts each cache panel in screen coordinates, the same space as
               // selectRectangle.

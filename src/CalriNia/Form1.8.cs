@@ -537,7 +537,7 @@ namespace CalriNia
 
             for (int i = 0; i < filepath.Count(); i++)
             {
-                File.Copy(filepath[i], tempsavefloder + "\\" + LCD_time.name + "\\" + (filepath[i].Split('\\')[filepath[i].Split('\\').Count() - 1]), true);
+                File.Copy(filepath[i], tempsavefloder + "\\" + LCD_time.name + "\\" + (filepath[i].Split('\\', '/')[filepath[i].Split('\\', '/').Count() - 1]), true);
             }
 
             LCD_time.folder_path = "\\" + LCD_time.name;

@@ -682,9 +682,6 @@ namespace CalriNia
             this.panel_LCD.Size = new System.Drawing.Size(272, 480);
             this.panel_LCD.TabIndex = 0;
             this.panel_LCD.SizeChanged += new System.EventHandler(this.panel_LCD_SizeChanged);
-            this.panel_LCD.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lcd_MyMouseDown);
-            this.panel_LCD.MouseMove += new System.Windows.Forms.MouseEventHandler(this.lcd_MyMouseMove);
-            this.panel_LCD.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lcd_MyMouseUp);
             // 
             // lcdtime1
             // 

@@ -76,6 +76,7 @@ namespace CalriNia
                                 {
                                     num--;
                                     path[i] = "";
+                                    morenbuttonlist.Add(picbuttonname + (j + 1).ToString());
                                     break;
                                 }
                             }
@@ -468,6 +469,9 @@ namespace CalriNia
                 #endregion
                 #region 显示界面内容
 
+                // The resolution stored by panel_LCD_SizeChanged comes back first.
+                staticpanel_LCDSize = contorl.readlcdsize();
+                panel_LCD.Size = staticpanel_LCDSize;
                 refreshlcdback();
                 refreshlcdtime();
                 refreshlcdbutton();

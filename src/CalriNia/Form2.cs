@@ -70,7 +70,7 @@ namespace CalriNia
             // made narrower.
             textBox_tubiaopath.Location = new Point(87, 42);
             textBox_tubiaopath.Size = new Size(191, 21);
-            textBox_tubiaopathsecond.Location = new Point(87, 42);
+            textBox_tubiaopathsecond.Location = new Point(87, 73);
             textBox_tubiaopathsecond.Size = new Size(191, 21);
 
             label1.Text = "Icon Scale：";
@@ -233,7 +233,7 @@ namespace CalriNia
 
             // Takes the last segment after a backslash, which is the file name including its
             // extension.
-            string bottonname = textBox__新增按键_地址.Text.Split('\\')[textBox__新增按键_地址.Text.Split('\\').Count() - 1];
+            string bottonname = textBox__新增按键_地址.Text.Split('\\', '/')[textBox__新增按键_地址.Text.Split('\\', '/').Count() - 1];
             // An underscore is refused because the stored file name joins its fields with '_'. An
             // underscore in the name would shift those fields.
             if (bottonname.Split('_').Count() > 1)
@@ -300,7 +300,7 @@ namespace CalriNia
             // Example: image pic.png, icon ic.png, captions ON and OFF, and scale 0.7 give
             // anjian\pic.png_ic.png_ON_OFF_0.7. With no icon chosen this yields two underscores in
             // a row.
-            temp.image_path = Form2.anjianpath + "\\" + textBox__新增按键_地址.Text.Split('\\')[textBox__新增按键_地址.Text.Split('\\').Count() - 1] + "_" + bottonname
+            temp.image_path = Form2.anjianpath + "\\" + textBox__新增按键_地址.Text.Split('\\', '/')[textBox__新增按键_地址.Text.Split('\\', '/').Count() - 1] + "_" + bottonname
             + "_" + temp.text_enter + "_" + temp.text_out + "_" + temp.xishu;
             // Same fields give the same name, so a second copy is refused instead of being
             // overwritten. File.Copy below is also called with overwrite set to false.

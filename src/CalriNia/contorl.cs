@@ -1098,6 +1098,21 @@ namespace CalriNia
         public static string configurename = "app1.exe";
 
         /// <summary>
+        /// Gives the stored section old the values of models, which replaces it: Mono's
+        /// ConfigurationSectionCollection cannot remove a section and add one of that name again.
+        /// </summary>
+        private static void xieru(ConfigurationSection old, ConfigurationSection models)
+        {
+            foreach (System.Reflection.PropertyInfo property in models.GetType().GetProperties())
+            {
+                if (property.IsDefined(typeof(ConfigurationPropertyAttribute), false))
+                {
+                    property.SetValue(old, property.GetValue(models, null), null);
+                }
+            }
+        }
+
+        /// <summary>
         /// Removes the section name (every section of the group when name is null) from the
         /// stored configuration and opens it again. This is done on the file itself because
         /// Mono's ConfigurationSectionCollection keeps a removed section: Remove leaves it in the
@@ -1120,6 +1135,13 @@ namespace CalriNia
                 {
                     stored.RemoveChild(node);
                 }
+            }
+            // Mono writes an empty group back as <sectionGroup ... /> and then cannot read the
+            // file again, so a group left empty is removed with its stored element.
+            if (group != null && declared.SelectNodes("section").Count == 0)
+            {
+                declared.ParentNode.RemoveChild(declared);
+                if (stored != null) stored.ParentNode.RemoveChild(stored);
             }
             doc.Save(path);
             return System.Configuration.ConfigurationManager.OpenExeConfiguration(Form1.datapath + "\\" + configurename);
@@ -1198,11 +1220,12 @@ namespace CalriNia
 
             //定义section的名字
             classpictime objSection = (classpictime)Config.GetSectionGroup(pictimeGroup).Sections.Get(pictime.name);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(pictimeGroup, pictime.name);
-            Config.GetSectionGroup(pictimeGroup).Sections.Add(pictime.name, (System.Configuration.ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.GetSectionGroup(pictimeGroup).Sections.Add(pictime.name, (System.Configuration.ConfigurationSection)models);
 
 
             // Only modified sections are written back. RefreshSection then makes later reads
@@ -1361,11 +1384,12 @@ namespace CalriNia
 
             //定义section的名字
             classpicbutton objSection = (classpicbutton)Config.GetSectionGroup(picbuttonGroup).Sections.Get(picbutton.name);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(picbuttonGroup, picbutton.name);
-            Config.GetSectionGroup(picbuttonGroup).Sections.Add(picbutton.name, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.GetSectionGroup(picbuttonGroup).Sections.Add(picbutton.name, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -1587,11 +1611,12 @@ namespace CalriNia
 
             //定义section的名字
             classlcdtime objSection = (classlcdtime)Config.GetSectionGroup(lcdtimeGroup).Sections.Get(lcdtime.name);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(lcdtimeGroup, lcdtime.name);
-            Config.GetSectionGroup(lcdtimeGroup).Sections.Add(lcdtime.name, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.GetSectionGroup(lcdtimeGroup).Sections.Add(lcdtime.name, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -1881,11 +1906,12 @@ namespace CalriNia
 
             //定义section的名字
             classlcdbutton objSection = (classlcdbutton)Config.GetSectionGroup(lcdbuttonGroup).Sections.Get(lcdbutton.name);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(lcdbuttonGroup, lcdbutton.name);
-            Config.GetSectionGroup(lcdbuttonGroup).Sections.Add(lcdbutton.name, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.GetSectionGroup(lcdbuttonGroup).Sections.Add(lcdbutton.name, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -2357,13 +2383,14 @@ namespace CalriNia
 
             //定义section的名字
             classlcdbutton objSection = (classlcdbutton)Config.GetSectionGroup(cachebuttonGroup).Sections.Get(lcdbutton.name);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
             {
-                Config = yichu(cachebuttonGroup, lcdbutton.name);
+                xieru(objSection, models);
             }
-            Config.GetSectionGroup(cachebuttonGroup).Sections.Add(lcdbutton.name, (ConfigurationSection)models);
+            else
+                Config.GetSectionGroup(cachebuttonGroup).Sections.Add(lcdbutton.name, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -2651,11 +2678,12 @@ namespace CalriNia
 
             //定义section的名字
             classlcdbackimage objSection = (classlcdbackimage)Config.Sections.Get(lcdbackimage);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(null, lcdbackimage);
-            Config.Sections.Add(lcdbackimage, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.Sections.Add(lcdbackimage, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -2740,11 +2768,12 @@ namespace CalriNia
 
             //定义section的名字
             classlcdsize objSection = (classlcdsize)Config.Sections.Get(lcdsize);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(null, lcdsize);
-            Config.Sections.Add(lcdsize, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.Sections.Add(lcdsize, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -2779,11 +2808,12 @@ namespace CalriNia
 
             //定义section的名字
             classlcdbordercolor objSection = (classlcdbordercolor)Config.Sections.Get(lcdbordercolor);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(null, lcdbordercolor);
-            Config.Sections.Add(lcdbordercolor, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.Sections.Add(lcdbordercolor, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -2850,11 +2880,12 @@ namespace CalriNia
 
             //定义section的名字
             classlcdbackcolor objSection = (classlcdbackcolor)Config.Sections.Get(lcdbackcolor);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(null, lcdbackcolor);
-            Config.Sections.Add(lcdbackcolor, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.Sections.Add(lcdbackcolor, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -2898,11 +2929,12 @@ namespace CalriNia
 
             //定义section的名字
             classlanguage objSection = (classlanguage)Config.Sections.Get(language);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(null, language);
-            Config.Sections.Add(language, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.Sections.Add(language, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);
@@ -3024,11 +3056,12 @@ namespace CalriNia
 
             //定义section的名字
             classcommand objSection = (classcommand)Config.GetSectionGroup(commandGroup).Sections.Get(name);
-            //如果指定的byan存在，先remove，再创建
+            //如果指定的byan存在，就地更新，否则创建
 
             if (objSection != null)
-                Config = yichu(commandGroup, name);
-            Config.GetSectionGroup(commandGroup).Sections.Add(name, (ConfigurationSection)models);
+                xieru(objSection, models);
+            else
+                Config.GetSectionGroup(commandGroup).Sections.Add(name, (ConfigurationSection)models);
 
 
             Config.Save(ConfigurationSaveMode.Modified);

@@ -103,7 +103,7 @@ namespace LCDpingbianji
                     // as white swatches instead of empty colours.
                     colorclass[j].color = new System.Drawing.Color[colorcount];
                     //查找色彩库编辑器编辑色库的颜色
-                    if (colorfile[i].Replace(color_path, "").Replace(".color", "") == "editor")
+                    if (Path.GetFileName(colorfile[i]).Replace(".color", "") == "editor")
                     {
                         for (int k = 0; k < colorcount; k++)
                         {
@@ -134,17 +134,17 @@ namespace LCDpingbianji
                             // Only the editor file is named when it has fewer than 15 lines. Any
                             // other short file keeps an empty name and is left out of the combo
                             // box.
-                            if (colorfile[i].Replace(color_path, "").Replace(".color", "") == "editor")
+                            if (Path.GetFileName(colorfile[i]).Replace(".color", "") == "editor")
                             {
-                                colorclass[j].name = colorfile[i].Replace(color_path, "").Replace(".color", "");
+                                colorclass[j].name = Path.GetFileName(colorfile[i]).Replace(".color", "");
                             }
                             break;
                         }
                         // A non-editor palette is named only after its 15th line is read, so a
                         // palette needs all 15 lines to appear in the list.
-                        if (n == colorcount - 1 || colorfile[i].Replace(color_path, "").Replace(".color", "") == "editor")
+                        if (n == colorcount - 1 || Path.GetFileName(colorfile[i]).Replace(".color", "") == "editor")
                         {
-                            colorclass[j].name = colorfile[i].Replace(color_path, "").Replace(".color", "");
+                            colorclass[j].name = Path.GetFileName(colorfile[i]).Replace(".color", "");
 
                         }
                     }

@@ -167,7 +167,7 @@ namespace LCDpingbianji
 
         private void button_selectfirsticon_Click(object sender, EventArgs e)
         {
-            Icon_set set = new Icon_set(this.selsectpath.namefirst, this.selsectpath.pathfirst);
+            Icon_set set = new Icon_set(this.selsectpath.pathfirst, this.selsectpath.namefirst);
             if (set.ShowDialog() == DialogResult.OK)
             {
                 if (File.Exists(set.selectpathout))
@@ -195,7 +195,7 @@ namespace LCDpingbianji
 
         private void button_selectsecondicon_Click(object sender, EventArgs e)
         {
-            Icon_set set = new Icon_set(this.selsectpath.namesecond, this.selsectpath.pathsecond);
+            Icon_set set = new Icon_set(this.selsectpath.pathsecond, this.selsectpath.namesecond);
             if (set.ShowDialog() == DialogResult.OK)
             {
                 if (File.Exists(set.selectpathout))
@@ -264,8 +264,6 @@ namespace LCDpingbianji
             // Both panels share one spot under the mode row; only one is visible at a time.
             this.panel_image.Location = new Point(0, 34);
             this.panel_text.Location = new Point(0, 34);
-            // Matches the fixed MinimumSize and MaximumSize of 443 x 238 set in the designer code.
-            base.Size = new Size(443, 238);
             this.panel_firsticon.BackgroundImageLayout = ImageLayout.Zoom;
             this.panel_firsticon.BackColor = Color.FromArgb(0xff, 0xc0, 0xc0, 0xc0);
             this.panel_secondicon.BackgroundImageLayout = ImageLayout.Zoom;
@@ -619,8 +617,7 @@ namespace LCDpingbianji
             base.Controls.Add(this.panel1);
             base.Icon = (Icon)manager.GetObject("$this.Icon");
             base.MaximizeBox = false;
-            this.MaximumSize = new Size(0x1bb, 0xee);
-            this.MinimumSize = new Size(0x1bb, 0xee);
+            base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.Name = "dulitubiao";
             base.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Icon";

@@ -80,7 +80,7 @@ namespace LCDpingbianji
                 comboBox_iconlist.Items.Clear();
                 for (int i = 0; i < directorylist.Count(); i++)
                 {
-                    comboBox_iconlist.Items.Add(directorylist[i].Replace(tubiaopath + "\\", string.Empty));
+                    comboBox_iconlist.Items.Add(Path.GetFileName(directorylist[i]));
                 }
             }
             else
@@ -394,7 +394,7 @@ namespace LCDpingbianji
                             continue;
                         }
 
-                        iconspath[j] = geticonspath[i];
+                        iconspath[j] = geticonspath[i].Replace('/', '\\');
                         imageList_icons.Images.Add(creaticonimage(iconspath[j]));
                         // The shown text is the file name after the last backslash. Tag keeps the
                         // full path for button_OK_Click and for preselection on load.
@@ -469,7 +469,7 @@ namespace LCDpingbianji
             {
                 if (isicon(openFileDialog1.FileName) == true)
                 {
-                    string filename = openFileDialog1.FileName.Substring(openFileDialog1.FileName.LastIndexOf('\\') + 1);
+                    string filename = Path.GetFileName(openFileDialog1.FileName);
 
                     // The name is compared only against items currently listed, which follow the
                     // active category filter.

@@ -69,7 +69,7 @@ namespace LCDpingbianji
                     timelistlabel.TextAlign = ContentAlignment.MiddleCenter;
                     // The caption holds the bare folder name, and button_OK_Click rebuilds the
                     // full path from it; changing this text breaks selection.
-                    timelistlabel.Text = timedirectory[s].Replace(listpath + "\\", "");
+                    timelistlabel.Text = Path.GetFileName(timedirectory[s]);
                     timelistlabel.Click += select_Click;
                     timelistbox.Parent = timelistpanel;
                     timelistbox.Location = new Point(6, 2);
@@ -227,7 +227,7 @@ namespace LCDpingbianji
                 }
                 // The last segment after splitting on backslash is the folder name; for example
                 // C:\lib\clockA gives clockA, checked as timepath\clockA.
-                if (Directory.Exists(timepath + "\\" + selectpath.Split('\\')[selectpath.Split('\\').Count() - 1]))//已存在
+                if (Directory.Exists(timepath + "\\" + selectpath.Split('\\', '/')[selectpath.Split('\\', '/').Count() - 1]))//已存在
                 {
                     switch (Form1.cureentlanguage)
                     {
@@ -243,18 +243,18 @@ namespace LCDpingbianji
                 }
                 else
                 {
-                    Directory.CreateDirectory(timepath + "\\" + selectpath.Split('\\')[selectpath.Split('\\').Count() - 1]);
+                    Directory.CreateDirectory(timepath + "\\" + selectpath.Split('\\', '/')[selectpath.Split('\\', '/').Count() - 1]);
                     // Only files directly in the folder are copied; subfolders are not.
                     string[] sfilelist = Directory.GetFiles(selectpath);
                     for (int i = 0; i < sfilelist.Count(); i++)
                     {
                         string dpath = sfilelist[i];
-                        File.Copy(dpath, timepath + "\\" + selectpath.Split('\\')[selectpath.Split('\\').Count() - 1] + "\\" + Path.GetFileName(sfilelist[i]));
+                        File.Copy(dpath, timepath + "\\" + selectpath.Split('\\', '/')[selectpath.Split('\\', '/').Count() - 1] + "\\" + Path.GetFileName(sfilelist[i]));
                     }
                 }
                 // The record is pointed at the copy, not the source, and the copied image is
                 // validated again before writing.
-                pic_time.folder_path = timepath + "\\" + selectpath.Split('\\')[selectpath.Split('\\').Count() - 1];
+                pic_time.folder_path = timepath + "\\" + selectpath.Split('\\', '/')[selectpath.Split('\\', '/').Count() - 1];
                 pic_time.image_path = Form1.pictimegroup(Form1.pictimesize, pic_time.folder_path, true, false);
                 if (string.IsNullOrWhiteSpace(pic_time.image_path))
                 {

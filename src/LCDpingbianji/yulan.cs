@@ -168,7 +168,7 @@ namespace LCDpingbianji
                 {
                     // Drive roots such as "C:\" are shown as "C:". LoadPath relies on this exact
                     // text when matching the first path part.
-                    aNode = new TreeNode(sDrivers[i].ToString().Substring(0, 2));
+                    aNode = new TreeNode(sDrivers[i].ToString().TrimEnd('\\', '/'));
                 }
                 else
                 {
@@ -221,7 +221,7 @@ namespace LCDpingbianji
                         // Hidden folders are left out of the tree. The index i still addresses the
                         // node just added, because nodes are added in step with the loop.
                         if ((File.GetAttributes(sDirs[j]) & FileAttributes.Hidden) == FileAttributes.Hidden) continue;
-                        TreeNode bNode = new TreeNode(sDirs[j].ToString().Substring(sDirs[j].ToString().LastIndexOf("\\") + 1));
+                        TreeNode bNode = new TreeNode(sDirs[j].ToString().Substring(sDirs[j].ToString().LastIndexOfAny(new[] { '\\', '/' }) + 1));
                         bNode.Tag = sDirs[j];  //保存完整目录
                         bNode.ImageIndex = 3;  //设置文件夹未展开时的显示图像
                         bNode.SelectedImageIndex = 3;
@@ -247,7 +247,7 @@ namespace LCDpingbianji
             {
                 // The node is only followed if its Tag is a plain string prefix of the wanted
                 // path. An equal length means the target node itself has been reached.
-                if (loadpath.Length >= tnode.Tag.ToString().Length && loadpath.Substring(0, tnode.Tag.ToString().Length) == tnode.Tag.ToString())
+                if (loadpath.Length >= tnode.Tag.ToString().Length && loadpath.Substring(0, tnode.Tag.ToString().Length) == tnode.Tag.ToString().Replace('/', '\\'))
                 {
                     if (loadpath.Length == tnode.Tag.ToString().Length)
                     {
@@ -323,7 +323,7 @@ namespace LCDpingbianji
                         //显示当前目录所有一级子目录
                         for (int j = 0; j < dir.Length; j++)
                         {
-                            TreeNode newNode1 = new TreeNode(dir[j].ToString().Substring(dir[j].ToString().LastIndexOf("\\") + 1));
+                            TreeNode newNode1 = new TreeNode(dir[j].ToString().Substring(dir[j].ToString().LastIndexOfAny(new[] { '\\', '/' }) + 1));
                             newNode1.Tag = dir[j];  //保存完整目录
                             try
                             {
@@ -482,7 +482,7 @@ namespace LCDpingbianji
                     Bitmap image = new Bitmap(stream);
                     stream.Dispose();
                     FileInfo fileInfo = new FileInfo(xulie);
-                    ListViewItem item = new ListViewItem(xulie.Substring(xulie.LastIndexOf("\\") + 1));
+                    ListViewItem item = new ListViewItem(xulie.Substring(xulie.LastIndexOfAny(new[] { '\\', '/' }) + 1));
                     item.SubItems.Add(fileInfo.LastWriteTime.ToString());
                     // Size is rounded up to whole KB. For example, 1500 bytes becomes 1 + 1 = 2
                     // KB, 2048 bytes stays 2 KB, and 0 bytes shows 0 KB.
