@@ -7,7 +7,7 @@ namespace LCDpingbianji
 {
     /// <summary>
     /// Asks the name of a new colour palette file; the caller saves the palette as that name plus
-    /// ".color" in the colour folder.
+    /// ".color" in the colour folder. tianjiatubiaoku asks a name with the same dialog.
     /// </summary>
     public class secaiming : Form
     {
@@ -16,10 +16,21 @@ namespace LCDpingbianji
         private Button button_OK;
         private Button button_Cancel;
         private System.ComponentModel.IContainer components = null;
+        /// <summary>
+        /// The window title and the label, in English, Simplified and Traditional Chinese.
+        /// </summary>
+        private string[] title;
+        private string[] label;
 
-        public secaiming()
+        public secaiming() : this(new[] { "Save as", "另存为", "另存為" }, new[] { "Color list name:", "颜色库名称：", "顏色庫名稱：" })
+        {
+        }
+
+        protected secaiming(string[] title, string[] label)
         {
             InitializeComponent();
+            this.title = title;
+            this.label = label;
         }
 
         /// <summary>
@@ -35,20 +46,20 @@ namespace LCDpingbianji
             switch (contorl.readlanguage())
             {
                 case 1:
-                    this.Text = "另存为";
-                    label1.Text = "颜色库名称：";
+                    this.Text = title[1];
+                    label1.Text = label[1];
                     button_OK.Text = "确定";
                     button_Cancel.Text = "取消";
                     break;
                 case 2:
-                    this.Text = "另存為";
-                    label1.Text = "顏色庫名稱：";
+                    this.Text = title[2];
+                    label1.Text = label[2];
                     button_OK.Text = "確定";
                     button_Cancel.Text = "取消";
                     break;
                 default:
-                    this.Text = "Save as";
-                    label1.Text = "Color list name:";
+                    this.Text = title[0];
+                    label1.Text = label[0];
                     button_OK.Text = "OK";
                     button_Cancel.Text = "Cancel";
                     break;
@@ -57,7 +68,8 @@ namespace LCDpingbianji
 
         /// <summary>
         /// OK is only available while the name is not blank: the caller would otherwise write a
-        /// file named just ".color", which the palette list never shows.
+        /// file named just ".color", which the palette list never shows, or add an empty icon
+        /// library name and use the icon folder itself as that library.
         /// </summary>
         private void textBox_name_TextChanged(object sender, EventArgs e)
         {

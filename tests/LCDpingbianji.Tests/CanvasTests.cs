@@ -34,32 +34,32 @@ namespace LCDpingbianji.Tests
             Control clock = Template(form, "panel_时间", 1);
             using (var boxes = new Boxes())
             {
-                Drop(form, editable, new Point(10, 12));
-                Drop(form, Template(form, "panel_按键", 1), new Point(80, 40));
+                Editor.Drop(form, editable, new Point(10, 12));
+                Editor.Drop(form, Template(form, "panel_按键", 1), new Point(80, 40));
                 Assert.Equal(new Rectangle(0, 0, 65, 62), lcd.Controls["lcdbutton1"].Bounds);
                 Assert.Equal(new Rectangle(69, 66, 65, 62), lcd.Controls["lcdbutton2"].Bounds);
                 Assert.NotNull(lcd.Controls["lcdbutton2"].BackgroundImage);
                 Assert.True(File.Exists("/tempsave/lcdbutton2/button2.png"));
                 Assert.Equal(new Point(69, 66), contorl.readlcdbutton("lcdbutton2").location);
 
-                Drop(form, editable, new Point(20, 20));
+                Editor.Drop(form, editable, new Point(20, 20));
                 Assert.StartsWith(Overlap, boxes.Texts.Single());
                 Assert.Equal(2, contorl.countlcdbutton());
 
                 // The clock takes the template dropped on it and stays where it is.
-                Drop(form, clock, new Point(0, 380));
+                Editor.Drop(form, clock, new Point(0, 380));
                 Assert.Equal(new Point(0, 396), lcd.Controls["lcdtime1"].Location);
                 string folder = contorl.readpictime(clock.Name).folder_path;
                 Assert.Equal(File.ReadAllBytes(folder + "\\0.png"), File.ReadAllBytes("/tempsave/lcdtime1/0.png"));
                 Assert.NotEqual(File.ReadAllBytes("/CalriNia/time1/0.png"), File.ReadAllBytes("/tempsave/lcdtime1/0.png"));
-                Drop(form, clock, new Point(0, 30));
+                Editor.Drop(form, clock, new Point(0, 30));
                 Assert.EndsWith("(Error code: 32)", boxes.Texts.Last());
                 Assert.Equal(new Point(0, 396), contorl.readlcdtime("lcdtime1").location);
 
                 // Forty buttons take every index; the next drop is refused and leaves nothing.
                 bool[] index = (bool[])typeof(Form1).GetField("arrbuttonindex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
                 for (int i = 0; i < index.Length; i++) index[i] = true;
-                Drop(form, editable, new Point(150, 200));
+                Editor.Drop(form, editable, new Point(150, 200));
                 Assert.StartsWith("Button number cannot exceed 40.", boxes.Texts.Last());
                 Assert.Equal(3, lcd.Controls.Count);
                 Assert.False(Directory.Exists("/tempsave/lcdbutton3"));
@@ -80,9 +80,9 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control template = Template(form, "panel_按键2", 0);
-            Drop(form, template, new Point(0, 0));
-            Drop(form, template, new Point(69, 0));
-            Drop(form, template, new Point(138, 132));
+            Editor.Drop(form, template, new Point(0, 0));
+            Editor.Drop(form, template, new Point(69, 0));
+            Editor.Drop(form, template, new Point(138, 132));
             Panel b1 = (Panel)lcd.Controls["lcdbutton1"], b2 = (Panel)lcd.Controls["lcdbutton2"], b3 = (Panel)lcd.Controls["lcdbutton3"];
             var record = contorl.readlcdbutton("lcdbutton2");
             record.text = "Hall";
@@ -90,7 +90,7 @@ namespace LCDpingbianji.Tests
             record.com = new byte[] { 1, 6, 0, 0, 0, 3, 0, 0, 0, 0, 7, 0, 0, 0, 0 };
             contorl.writelcdbutton(record);
 
-            Editor.Call(form, "selectpanel", b2, Left(5, 5));
+            Editor.Call(form, "selectpanel", b2, Editor.Left(5, 5));
             Assert.Equal(new[] { "65", "62", "69", "0", "Hall", "On" }, new[] { "textBox_lcdbutton_w", "textBox_lcdbutton_h", "textBox_lcdbutton_x", "textBox_lcdbutton_y", "textBox_lcdbutton_text", "textBox_lcdbutton_label2" }.Select(t => Editor.Get<TextBox>(form, t).Text));
             Assert.Equal(3, Editor.Get<ComboBox>(form, "comboBox_lcdbutton_指令A").SelectedIndex);
             Assert.Equal(7, Editor.Get<ComboBox>(form, "comboBox_lcdbutton_指令B").SelectedIndex);
@@ -103,7 +103,7 @@ namespace LCDpingbianji.Tests
             Frame(form, b1, Rectangle.Union(b1.RectangleToScreen(b1.ClientRectangle), b2.RectangleToScreen(b2.ClientRectangle)));
             Assert.Equal(new[] { "lcdbutton1", "lcdbutton2" }, Selected(form));
             Assert.True(b1.Controls.ContainsKey("cb") && b2.Controls.ContainsKey("cb") && !b3.Controls.ContainsKey("cb"));
-            Editor.Call(form, "lcd_MyMouseDown", b3, Left(5, 5));
+            Editor.Call(form, "lcd_MyMouseDown", b3, Editor.Left(5, 5));
             Assert.Empty(Selected(form));
 
             using (var boxes = new Boxes())
@@ -137,20 +137,20 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control template = Template(form, "panel_按键", 2);
-            Drop(form, template, new Point(0, 0));
-            Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
-            Drop(form, template, new Point(138, 0));
+            Editor.Drop(form, template, new Point(0, 0));
+            Editor.Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
+            Editor.Drop(form, template, new Point(138, 0));
             using (var boxes = new Boxes(text => "button_no"))
             {
-                Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton1"], "检查重叠ToolStripMenuItem1");
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton1"], "检查重叠ToolStripMenuItem1");
                 Assert.Equal("No overlap.", boxes.Texts.Last());
                 // An overlap that no gesture allows, made without the handlers' checks.
                 Quietly(lcd.Controls["lcdbutton3"], new Point(100, 20));
-                Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton3"], "检查重叠ToolStripMenuItem1");
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton3"], "检查重叠ToolStripMenuItem1");
                 Assert.StartsWith("Overlap.", boxes.Texts.Last());
                 Quietly(lcd.Controls["lcdbutton3"], new Point(138, 0));
 
-                Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "toolStripMenuItem1");
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "toolStripMenuItem1");
                 Assert.Equal(new[] { " Remove buttons of LCD?", "Successful!" }, boxes.Texts.Skip(2));
                 Assert.Equal(2, contorl.countlcdbutton());
                 Assert.Equal(new Point(138, 0), contorl.readlcdbutton("lcdbutton2").location);
@@ -162,7 +162,7 @@ namespace LCDpingbianji.Tests
                 form = Editor.Start();
                 lcd = Lcd(form);
                 Assert.Equal(new Point(138, 0), lcd.Controls["lcdbutton2"].Location);
-                Menu(form, "contextMenuStrip_LCD", lcd, "删除全部ToolStripMenuItem");
+                Editor.Menu(form, "contextMenuStrip_LCD", lcd, "删除全部ToolStripMenuItem");
                 Assert.Equal(new[] { " Remove the button of LCD?", "Successful!" }, boxes.Texts.Skip(4));
                 Assert.Equal(0, contorl.countlcdbutton());
                 Assert.Equal(new[] { "lcdtime1" }, lcd.Controls.Cast<Control>().Select(c => c.Name));
@@ -182,23 +182,23 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control clock = lcd.Controls["lcdtime1"];
-            Drop(form, Template(form, "panel_时间", 1), new Point(0, 396));
+            Editor.Drop(form, Template(form, "panel_时间", 1), new Point(0, 396));
             string[] shipped = Directory.GetFiles("/CalriNia/time1").Select(Path.GetFileName).OrderBy(n => n).ToArray();
             Assert.NotEqual(File.ReadAllBytes("/CalriNia/time1/0.png"), File.ReadAllBytes("/tempsave/lcdtime1/0.png"));
 
             Color chosen = Color.Empty;
             Editor.Answer<BEIJIANSEXUANZE>(d => { Editor.Press(d, "button_确定"); chosen = d.returncolor().color; });
-            Menu(form, "contextMenuStrip_LCD_时间", clock, "背景颜色ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_时间", clock, "背景颜色ToolStripMenuItem");
             Assert.NotEqual(Color.Empty, chosen);
             Assert.Equal(chosen.ToArgb(), contorl.readlcdtime("lcdtime1").backcolor.ToArgb());
 
-            Menu(form, "contextMenuStrip_LCD_时间", clock, "删除toolStripMenuItem2");
+            Editor.Menu(form, "contextMenuStrip_LCD_时间", clock, "删除toolStripMenuItem2");
             Assert.Equal(File.ReadAllBytes("/CalriNia/time1/0.png"), File.ReadAllBytes("/tempsave/lcdtime1/0.png"));
             Assert.Subset(new HashSet<string>(Directory.GetFiles("/tempsave/lcdtime1").Select(Path.GetFileName)), new HashSet<string>(shipped));
 
             using (var boxes = new Boxes())
             {
-                Menu(form, "contextMenuStrip_LCD_时间", clock, "检查重叠ToolStripMenuItem2");
+                Editor.Menu(form, "contextMenuStrip_LCD_时间", clock, "检查重叠ToolStripMenuItem2");
                 Assert.Equal(new[] { "No overlap." }, boxes.Texts);
             }
             Editor.Stop(form);
@@ -217,12 +217,12 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control template = Template(form, "panel_按键2", 0);
-            Drop(form, template, new Point(0, 0));
-            Drop(form, template, new Point(69, 0));
-            Drop(form, template, new Point(138, 0));
+            Editor.Drop(form, template, new Point(0, 0));
+            Editor.Drop(form, template, new Point(69, 0));
+            Editor.Drop(form, template, new Point(138, 0));
 
             AnswerFile(form, red);
-            Menu(form, "contextMenuStrip_LCD", lcd, "背景ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD", lcd, "背景ToolStripMenuItem");
             Assert.Equal("\\" + Path.GetFileName(red), contorl.readlcdback());
             Assert.Equal(Color.Red.ToArgb(), Pixel(lcd, 200, 300));
             Assert.Equal(4, lcd.Controls.Count);
@@ -251,12 +251,12 @@ namespace LCDpingbianji.Tests
             Assert.Equal(new[] { fill.ToArgb(), fill.ToArgb(), Color.FromArgb(100, 127, 127, 127).ToArgb() }, new[] { 1, 2, 3 }.Select(i => contorl.readlcdbutton("lcdbutton" + i).backcolor.ToArgb()));
             Assert.Empty(Selected(form));
 
-            Menu(form, "contextMenuStrip_LCD", lcd, "删除背景ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD", lcd, "删除背景ToolStripMenuItem");
             Assert.Equal("", contorl.readlcdback());
             Assert.Equal(Color.White.ToArgb(), Pixel(lcd, 200, 300));
 
             Editor.Answer<Form5>(d => Resolution(d, 480, 272));
-            Menu(form, "contextMenuStrip_LCD", lcd, "分辨率ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD", lcd, "分辨率ToolStripMenuItem");
             Assert.Equal(new Size(480, 272), lcd.Size);
             Editor.Answer<Form5>(d => Resolution(d, 320, 480));
             Editor.Click(form, "lCD分辨率ToolStripMenuItem");
@@ -277,9 +277,9 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control cache = Editor.Get<Control>(form, "flowLayoutPanel_cache");
-            Drop(form, Template(form, "panel_按键", 0), new Point(0, 0));
-            Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
-            Drop(form, Template(form, "panel_按键", 2), new Point(138, 0));
+            Editor.Drop(form, Template(form, "panel_按键", 0), new Point(0, 0));
+            Editor.Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
+            Editor.Drop(form, Template(form, "panel_按键", 2), new Point(138, 0));
 
             // b2 dragged into the storage: b3 becomes lcdbutton2 and keeps its place.
             Drag(form, lcd.Controls["lcdbutton2"], new Point(30, 30), cache.PointToScreen(new Point(300, 200)));
@@ -289,8 +289,8 @@ namespace LCDpingbianji.Tests
             Assert.True(File.Exists("/tempsave/lcdbutton2/button3.png"));
             Assert.Equal(2, contorl.countlcdbutton());
 
-            Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton1"], "复制ToolStripMenuItem");
-            Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "剪切ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton1"], "复制ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "剪切ToolStripMenuItem");
             Assert.Equal(new[] { "\\button2.png", "\\button1.png", "\\button3.png" }, new[] { 1, 2, 3 }.Select(i => contorl.readcachebutton("cachebutton" + i).image_path_back));
             Assert.Equal(1, contorl.countlcdbutton());
 
@@ -318,19 +318,19 @@ namespace LCDpingbianji.Tests
             Assert.False(Directory.Exists("/tempsave/temparea/cachebutton2"));
 
             for (int i = 0; i < 3; i++)
-                Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton3"], "复制ToolStripMenuItem");
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton3"], "复制ToolStripMenuItem");
             // A Ctrl frame over the title tile and the first tile selects that tile only; Delete
             // then removes the selection and the rest move up.
             Control title = cache.Controls["button_biaoti"], first = cache.Controls["cachebutton1"];
             CacheFrame(form, first, Rectangle.Union(title.RectangleToScreen(title.ClientRectangle), first.RectangleToScreen(first.ClientRectangle)));
             Assert.Equal(new[] { "cachebutton1" }, Editor.Get<System.Collections.ArrayList>(form, "cacheselectlist").Cast<string>());
-            Menu(form, "contextMenuStrip_cachebutton", first, "删除ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_cachebutton", first, "删除ToolStripMenuItem1");
             Assert.Equal(new[] { "\\button2.png", "\\button2.png", "\\button2.png" }, new[] { 1, 2, 3 }.Select(i => contorl.readcachebutton("cachebutton" + i).image_path_back));
             Assert.False(Directory.Exists("/tempsave/temparea/cachebutton4"));
-            Menu(form, "contextMenuStrip_cachebutton", cache.Controls["cachebutton2"], "删除ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_cachebutton", cache.Controls["cachebutton2"], "删除ToolStripMenuItem1");
             Assert.Equal(2, contorl.countcachebutton());
             Assert.Equal(new[] { "button_biaoti", "cachebutton1", "cachebutton2" }, cache.Controls.Cast<Control>().Select(c => c.Name));
-            Menu(form, "contextMenuStrip_cachebutton", cache.Controls["cachebutton2"], "清空暂存区ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_cachebutton", cache.Controls["cachebutton2"], "清空暂存区ToolStripMenuItem");
             Assert.Equal(0, contorl.countcachebutton());
             Assert.Equal(new[] { "button_biaoti" }, cache.Controls.Cast<Control>().Select(c => c.Name));
             Assert.Empty(Directory.GetDirectories("/tempsave/temparea"));
@@ -344,8 +344,8 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control template = Template(form, "panel_按键2", 0);
-            Drop(form, template, new Point(0, 0));
-            Drop(form, template, new Point(138, 132));
+            Editor.Drop(form, template, new Point(0, 0));
+            Editor.Drop(form, template, new Point(138, 132));
             using (var boxes = new Boxes())
             {
                 Editor.Click(form, "检查重叠ToolStripMenuItem");
@@ -449,9 +449,9 @@ namespace LCDpingbianji.Tests
             var form = Editor.Start();
             Panel lcd = Lcd(form);
             Control cache = Editor.Get<Control>(form, "flowLayoutPanel_cache");
-            Drop(form, Template(form, "panel_按键", 0), new Point(0, 0));
-            Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
-            Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "复制ToolStripMenuItem");
+            Editor.Drop(form, Template(form, "panel_按键", 0), new Point(0, 0));
+            Editor.Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "复制ToolStripMenuItem");
             bool[] index = (bool[])typeof(Form1).GetField("arrbuttonindex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             Assert.Equal(new[] { true, true, false }, index.Take(3));
             using (var boxes = new Boxes())
@@ -481,8 +481,6 @@ namespace LCDpingbianji.Tests
 
         static Control Template(Form1 form, string library, int i) => Editor.Get<Control>(form, library).Controls[i];
 
-        static MouseEventArgs Left(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
-
         static string[] Selected(Form1 form) => Editor.Get<System.Collections.ArrayList>(form, "list_beijingse").Cast<string>().ToArray();
 
         /// <summary>Moves an item without the handlers' snapping and overlap checks (as during a drag).</summary>
@@ -494,16 +492,6 @@ namespace LCDpingbianji.Tests
         }
 
         static int Pixel(Panel lcd, int x, int y) => ((Bitmap)lcd.BackgroundImage).GetPixel(x, y).ToArgb();
-
-        /// <summary>Drags a library template so that its top-left lands at `at` on the canvas.</summary>
-        static void Drop(Form1 form, Control template, Point at)
-        {
-            Editor.Call(form, "PIC_MyMouseDown", template, Left(5, 5));
-            Cursor.Position = Lcd(form).PointToScreen(new Point(at.X + 5, at.Y + 5));
-            Editor.Pump(50);
-            Editor.Call(form, "PIC_MyMouseUp", template, Left(5, 5));
-            Editor.Pump(200);
-        }
 
         /// <summary>
         /// Drags an item of the canvas from a point of its client area to a screen point: the
@@ -520,7 +508,7 @@ namespace LCDpingbianji.Tests
             Event(form, dra, item, "MouseUp", to);
             Editor.Pump(300);
             if (item.Parent != null && item.ClientRectangle.Contains(item.PointToClient(to)))
-                Editor.Call(form, "selectpanel", item, Left(1, 1));
+                Editor.Call(form, "selectpanel", item, Editor.Left(1, 1));
             Editor.Pump(300);
         }
 
@@ -529,19 +517,19 @@ namespace LCDpingbianji.Tests
             Cursor.Position = screen;
             Editor.Pump(20);
             Point p = item.PointToClient(screen);
-            Editor.Call(dra, "control_" + name, item, Left(p.X, p.Y));
-            Editor.Call(form, "lcd_My" + name, item, Left(p.X, p.Y));
+            Editor.Call(dra, "control_" + name, item, Editor.Left(p.X, p.Y));
+            Editor.Call(form, "lcd_My" + name, item, Editor.Left(p.X, p.Y));
         }
 
         /// <summary>Drags a storage tile to a screen point.</summary>
         static void CacheDrag(Form1 form, Control tile, Point to)
         {
-            Editor.Call(form, "cache_MyMouseDown", tile, Left(5, 5));
+            Editor.Call(form, "cache_MyMouseDown", tile, Editor.Left(5, 5));
             Cursor.Position = to;
             Editor.Pump(50);
             Point p = tile.PointToClient(to);
-            Editor.Call(form, "cache_MyMouseMove", tile, Left(p.X, p.Y));
-            Editor.Call(form, "cache_MyMouseUp", tile, Left(p.X, p.Y));
+            Editor.Call(form, "cache_MyMouseMove", tile, Editor.Left(p.X, p.Y));
+            Editor.Call(form, "cache_MyMouseUp", tile, Editor.Left(p.X, p.Y));
             Editor.Pump(300);
         }
 
@@ -554,7 +542,7 @@ namespace LCDpingbianji.Tests
         {
             typeof(Form1).GetField("changesizeenable", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, false);
             typeof(Form1).GetField("selectRectangle", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, frame);
-            Editor.Call(form, "lcd_MyMouseUp", start, Left(1, 1));
+            Editor.Call(form, "lcd_MyMouseUp", start, Editor.Left(1, 1));
             Editor.Pump(50);
         }
 
@@ -563,21 +551,8 @@ namespace LCDpingbianji.Tests
         {
             typeof(Form1).GetField("cacheselectenable", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
             typeof(Form1).GetField("selectRectangle", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, frame);
-            Editor.Call(form, "cache_MyMouseUp", start, Left(1, 1));
+            Editor.Call(form, "cache_MyMouseUp", start, Editor.Left(1, 1));
             Editor.Pump(50);
-        }
-
-        /// <summary>Opens a context menu on a control and clicks one of its items.</summary>
-        static void Menu(Form1 form, string strip, Control source, string item)
-        {
-            var menu = Editor.Get<ContextMenuStrip>(form, strip);
-            // Mono sets SourceControl only when the control itself opens its menu.
-            typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(menu, new object[] { source });
-            menu.Show(source, new Point(2, 2));
-            Editor.Pump(50);
-            Editor.Get<ToolStripItem>(form, item).PerformClick();
-            menu.Close();
-            Editor.Pump(300);
         }
 
         static void Resolution(Form5 dialog, int width, int height)
@@ -620,38 +595,6 @@ namespace LCDpingbianji.Tests
                 bitmap.Save(path);
             }
             return path;
-        }
-
-        /// <summary>
-        /// Answers every message box while it lives and keeps their texts: OK where there is
-        /// one, otherwise the button that `choose` names for the text.
-        /// </summary>
-        sealed class Boxes : IDisposable
-        {
-            public readonly List<string> Texts = new List<string>();
-            readonly HashSet<Form> seen = new HashSet<Form>();
-            readonly Timer timer = new Timer { Interval = 50 };
-
-            public Boxes(Func<string, string> choose = null)
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (selfmessagebox box in Application.OpenForms.OfType<selfmessagebox>().Where(f => f.Visible && !seen.Contains(f)).ToList())
-                    {
-                        seen.Add(box);
-                        string text = Editor.Get<Label>(box, "label_wenben").Text;
-                        Texts.Add(text);
-                        Editor.Press(box, Editor.Get<Button>(box, "button_ok").Visible || choose == null ? "button_ok" : choose(text));
-                    }
-                };
-                timer.Start();
-            }
-
-            public void Dispose()
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -71,9 +73,12 @@ namespace LCDpingbianji.Tests
             }
         }
 
+        /// <summary>A field of the target, also a private one of a base class.</summary>
         public static T Get<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, All).GetValue(target);
+            Type type = target.GetType();
+            while (type.GetField(name, All) == null) type = type.BaseType;
+            return (T)type.GetField(name, All).GetValue(target);
         }
 
         public static object Call(object target, string name, params object[] args)
@@ -117,6 +122,74 @@ namespace LCDpingbianji.Tests
         public static void Press(Form dialog, string button)
         {
             Get<Button>(dialog, button).PerformClick();
+        }
+
+        public static MouseEventArgs Left(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+
+        /// <summary>
+        /// Drags a library template so that its top-left lands at `at` on the canvas, and returns
+        /// the last button placed.
+        /// </summary>
+        public static Panel Drop(Form1 form, Control template, Point at)
+        {
+            Panel lcd = Get<Panel>(form, "panel_LCD");
+            Call(form, "PIC_MyMouseDown", template, Left(5, 5));
+            Cursor.Position = lcd.PointToScreen(new Point(at.X + 5, at.Y + 5));
+            Pump(50);
+            Call(form, "PIC_MyMouseUp", template, Left(5, 5));
+            Pump(300);
+            return (Panel)lcd.Controls["lcdbutton" + contorl.countlcdbutton()];
+        }
+
+        /// <summary>Opens a context menu on a control, as a right click does, and returns one of its items.</summary>
+        public static ToolStripItem MenuItem(Form1 form, string strip, Control source, string item)
+        {
+            var menu = Get<ContextMenuStrip>(form, strip);
+            // Mono sets SourceControl only when the control itself opens its menu.
+            typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(menu, new object[] { source });
+            menu.Show(source, new Point(2, 2));
+            Pump(50);
+            return Get<ToolStripItem>(form, item);
+        }
+
+        /// <summary>Opens a context menu on a control and clicks one of its items.</summary>
+        public static void Menu(Form1 form, string strip, Control source, string item)
+        {
+            MenuItem(form, strip, source, item).PerformClick();
+            Get<ContextMenuStrip>(form, strip).Close();
+            Pump(300);
+        }
+    }
+
+    /// <summary>
+    /// Answers every message box while it lives and keeps their texts: OK where there is
+    /// one, otherwise the button that `choose` names for the text.
+    /// </summary>
+    sealed class Boxes : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        readonly HashSet<Form> seen = new HashSet<Form>();
+        readonly Timer timer = new Timer { Interval = 50 };
+
+        public Boxes(Func<string, string> choose = null)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (selfmessagebox box in Application.OpenForms.OfType<selfmessagebox>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                {
+                    seen.Add(box);
+                    string text = Editor.Get<Label>(box, "label_wenben").Text;
+                    Texts.Add(text);
+                    Editor.Press(box, Editor.Get<Button>(box, "button_ok").Visible || choose == null ? "button_ok" : choose(text));
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
         }
     }
 }

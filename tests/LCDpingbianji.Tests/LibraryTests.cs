@@ -55,7 +55,7 @@ namespace LCDpingbianji.Tests
                 icons.Items[0].Selected = true;
                 Editor.Press(s, "button_OK");
             });
-            Menu(form, library.Controls[0], "contextMenuStrip_按键_son", "添加ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls[0], "添加ToolStripMenuItem");
 
             Assert.Equal(4, library.Controls.Count);
             Form1.struct_pic_button added = contorl.readpicbutton("picbutton5");
@@ -70,14 +70,14 @@ namespace LCDpingbianji.Tests
             form = Editor.Start();
             library = Editor.Get<Control>(form, "panel_按键");
             Assert.Equal(4, library.Controls.Count);
-            Assert.False(MenuItem(form, library.Controls["picbutton1"], "contextMenuStrip_按键_son", "删除ToolStripMenuItem").Enabled);
+            Assert.False(Editor.MenuItem(form, "contextMenuStrip_按键_son", library.Controls["picbutton1"], "删除ToolStripMenuItem").Enabled);
 
-            Menu(form, library.Controls["picbutton5"], "contextMenuStrip_按键_son", "删除ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls["picbutton5"], "删除ToolStripMenuItem");
             Assert.Equal(3, library.Controls.Count);
             Assert.Equal(4, contorl.countpicbutton());
             Assert.False(File.Exists("/CalriNia/anjian/red.png_star.png___0.7"));
 
-            Menu(form, library.Controls["picbutton1"], "contextMenuStrip_按键_son", "删除全部1ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls["picbutton1"], "删除全部1ToolStripMenuItem");
             Assert.Equal(3, library.Controls.Count);
             Assert.Single(Editor.Get<Control>(form, "panel_按键2").Controls.Cast<Control>());
             Assert.Equal("\\CalriNia\\anjian\\button1.png", contorl.readpicbutton("picbutton1").image_path);
@@ -98,20 +98,20 @@ namespace LCDpingbianji.Tests
                 Editor.Press(f, "button_新增按键_确定");
                 Editor.Press(f, "button_新增按键_取消");
             }));
-            Menu(form, library.Controls[0], "contextMenuStrip_按键_son", "添加ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls[0], "添加ToolStripMenuItem");
             Assert.Contains("177)", message);
             Assert.Equal(3, library.Controls.Count);
 
             string image = Picture("blue.png", Color.Blue, 60, 60);
             AnswerFileDialog(image, () => Editor.Answer<Form2>(f => Editor.Press(f, "button_新增按键_确定")));
-            Menu(form, library.Controls[0], "contextMenuStrip_按键_son", "添加ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls[0], "添加ToolStripMenuItem");
             AnswerFileDialog(image, () => Editor.Answer<Form2>(f =>
             {
                 Editor.Answer<LCDpingbianji.selfmessagebox>(m => { message = Text(m); Editor.Press(m, "button_ok"); });
                 Editor.Press(f, "button_新增按键_确定");
                 Editor.Press(f, "button_新增按键_取消");
             }));
-            Menu(form, library.Controls[0], "contextMenuStrip_按键_son", "添加ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls[0], "添加ToolStripMenuItem");
             Assert.Contains("174)", message);
             Assert.Equal(4, library.Controls.Count);
             Assert.True(File.Exists("/CalriNia/anjian/blue.png____0.7"));
@@ -169,7 +169,7 @@ namespace LCDpingbianji.Tests
                 Editor.Call(d, "select_parent_Click", tile, EventArgs.Empty);
                 Editor.Press(d, "button_OK");
             });
-            Menu(form, library.Controls[0], "contextMenuStrip_时间_son", "添加ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_时间_son", library.Controls[0], "添加ToolStripMenuItem1");
             Assert.Equal(3, library.Controls.Count);
             Assert.Equal("\\CalriNia\\time\\Green", contorl.readpictime("pictime3").folder_path);
             Assert.True(File.Exists("/CalriNia/time/Green/timeall0.png"));
@@ -182,7 +182,7 @@ namespace LCDpingbianji.Tests
                 Assert.True((bool)Editor.Call(d, "createtime", other));
                 d.DialogResult = DialogResult.OK;
             });
-            Menu(form, library.Controls[0], "contextMenuStrip_时间_son", "添加ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_时间_son", library.Controls[0], "添加ToolStripMenuItem1");
             Assert.Equal(4, library.Controls.Count);
             Assert.Equal("\\CalriNia\\time\\Red", contorl.readpictime("pictime4").folder_path);
             Editor.Stop(form);
@@ -190,12 +190,12 @@ namespace LCDpingbianji.Tests
             form = Editor.Start();
             library = Editor.Get<Control>(form, "panel_时间");
             Assert.Equal(4, library.Controls.Count);
-            Assert.False(MenuItem(form, library.Controls["pictime1"], "contextMenuStrip_时间_son", "toolStripMenuItem_删除时间").Enabled);
-            Menu(form, library.Controls["pictime4"], "contextMenuStrip_时间_son", "toolStripMenuItem_删除时间");
+            Assert.False(Editor.MenuItem(form, "contextMenuStrip_时间_son", library.Controls["pictime1"], "toolStripMenuItem_删除时间").Enabled);
+            Editor.Menu(form, "contextMenuStrip_时间_son", library.Controls["pictime4"], "toolStripMenuItem_删除时间");
             Assert.Equal(3, library.Controls.Count);
             Assert.False(Directory.Exists("/CalriNia/time/Red"));
 
-            Menu(form, library.Controls["pictime1"], "contextMenuStrip_时间_son", "删除全部ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_时间_son", library.Controls["pictime1"], "删除全部ToolStripMenuItem1");
             // Green is in the template list now, so it comes back with the shipped ones.
             Assert.Equal(3, library.Controls.Count);
             Assert.Equal(3, contorl.countpictime());
@@ -226,8 +226,8 @@ namespace LCDpingbianji.Tests
         {
             Editor.Fresh();
             Form1 form = Editor.Start();
-            Panel button = Drop(form, Editor.Get<Control>(form, "panel_按键").Controls["picbutton1"], new Point(10, 10));
-            Panel editable = Drop(form, Editor.Get<Control>(form, "panel_按键2").Controls[0], new Point(120, 10));
+            Panel button = Editor.Drop(form, Editor.Get<Control>(form, "panel_按键").Controls["picbutton1"], new Point(10, 10));
+            Panel editable = Editor.Drop(form, Editor.Get<Control>(form, "panel_按键2").Controls[0], new Point(120, 10));
 
             Editor.Answer<dulitubiao>(d =>
             {
@@ -240,21 +240,21 @@ namespace LCDpingbianji.Tests
                 Editor.Press(d, "button_selectfirsticon");
                 Editor.Press(d, "button_OK");
             });
-            Menu(form, button, "contextMenuStrip_LCD_按键", "属性ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", button, "属性ToolStripMenuItem");
 
             Editor.Answer<tubiaoxishu>(d =>
             {
                 Editor.Get<ComboBox>(d, "comboBox_系数").SelectedItem = "0.5";
                 Editor.Press(d, "button_OK");
             });
-            Menu(form, button, "contextMenuStrip_LCD_按键", "图标系数ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", button, "图标系数ToolStripMenuItem");
 
             Editor.Answer<tianjiawenben>(d =>
             {
                 Editor.Get<TextBox>(d, "textBox_text").Text = "Lamp";
                 Editor.Press(d, "button_确定");
             });
-            Menu(form, button, "contextMenuStrip_LCD_按键", "文本ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", button, "文本ToolStripMenuItem");
 
             Editor.Answer<zhilingshezhi>(d =>
             {
@@ -264,12 +264,12 @@ namespace LCDpingbianji.Tests
                 Editor.Get<ComboBox>(d, "comboBox_操作码A").SelectedItem = "050";
                 Editor.Press(d, "button_确定");
             });
-            Menu(form, button, "contextMenuStrip_LCD_按键", "指令ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", button, "指令ToolStripMenuItem1");
 
             // The fixed-picture button has no colour; the editable one takes the blue swatch of
             // the editor palette at 25 % transparency (its own colour was put in front of the
             // palette).
-            Assert.False(MenuItem(form, button, "contextMenuStrip_LCD_按键", "按键背景ToolStripMenuItem").Enabled);
+            Assert.False(Editor.MenuItem(form, "contextMenuStrip_LCD_按键", button, "按键背景ToolStripMenuItem").Enabled);
             string swatch = null;
             Editor.Answer<LCDpingbianji.BEIJIANSEXUANZE>(d =>
             {
@@ -280,11 +280,11 @@ namespace LCDpingbianji.Tests
                 Editor.Press(d, "button_25");
                 Editor.Press(d, "button_确定");
             });
-            Menu(form, editable, "contextMenuStrip_LCD_按键", "按键背景ToolStripMenuItem");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", editable, "按键背景ToolStripMenuItem");
 
             string message = null;
             Editor.Answer<LCDpingbianji.selfmessagebox>(m => { message = Text(m); Editor.Press(m, "button_ok"); });
-            Menu(form, button, "contextMenuStrip_LCD_按键", "检查重叠ToolStripMenuItem1");
+            Editor.Menu(form, "contextMenuStrip_LCD_按键", button, "检查重叠ToolStripMenuItem1");
             Assert.Equal("No overlap.", message);
             Editor.Pump(500);
             Editor.Stop(form);
@@ -343,40 +343,6 @@ namespace LCDpingbianji.Tests
             Assert.DoesNotContain("Greens", afterDelete);
             Assert.False(File.Exists("/CalriNia/color/Greens.color"));
             Editor.Stop(form);
-        }
-
-        /// <summary>Opens menu on target, as a right click does, and clicks item.</summary>
-        static void Menu(Form1 form, Control target, string menu, string item)
-        {
-            ToolStripItem menuItem = MenuItem(form, target, menu, item);
-            menuItem.PerformClick();
-            Editor.Get<ContextMenuStrip>(form, menu).Close();
-            Editor.Pump(100);
-        }
-
-        static ToolStripItem MenuItem(Form1 form, Control target, string menu, string item)
-        {
-            ContextMenuStrip strip = Editor.Get<ContextMenuStrip>(form, menu);
-            // Mono sets SourceControl on a right click only, not in Show.
-            typeof(ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.Invoke(strip, new object[] { target });
-            strip.Show(target, new Point(2, 2));
-            Editor.Pump(50);
-            return Editor.Get<ToolStripItem>(form, item);
-        }
-
-        /// <summary>Drags a library template onto the LCD at the given point and returns the new button.</summary>
-        static Panel Drop(Form1 form, Control template, Point at)
-        {
-            Panel lcd = Editor.Get<Panel>(form, "panel_LCD");
-            int before = lcd.Controls.Count;
-            var press = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
-            Editor.Call(form, "PIC_MyMouseDown", template, press);
-            Cursor.Position = lcd.PointToScreen(at);
-            Editor.Pump(100);
-            Editor.Call(form, "PIC_MyMouseUp", template, press);
-            Editor.Pump(500);
-            Assert.Equal(before + 1, lcd.Controls.Count);
-            return (Panel)lcd.Controls["lcdbutton" + contorl.countlcdbutton()];
         }
 
         /// <summary>

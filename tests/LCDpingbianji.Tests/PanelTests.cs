@@ -121,17 +121,17 @@ namespace LCDpingbianji.Tests
             int e = b.TabIndex * 2 + 2;
             using (var boxes = new Boxes())
             {
-                ClickOn(form, "contextMenuStrip_LCD_按键", "同步至LCDToolStripMenuItem", b);
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", b, "同步至LCDToolStripMenuItem");
                 Assert.Empty(Image(At(State(), "slots", "0")));
                 Assert.Equal(new[] { b.Left, b.Top, b.Width, b.Height }, Box(At(State(), "slots", (e + 1).ToString())));
                 Assert.Equal("1", At(State(), "buttons", e.ToString(), "enabled").Value);
                 Assert.Empty(At(State(), "clock").Elements());
 
-                ClickOn(form, "contextMenuStrip_LCD_时间", "同步至LCD屏ToolStripMenuItem", clock);
+                Editor.Menu(form, "contextMenuStrip_LCD_时间", clock, "同步至LCD屏ToolStripMenuItem");
                 Assert.Equal(16, At(State(), "clock").Elements().Count());
                 Assert.Equal(0, Image(At(State(), "slots", "0")).Length);
 
-                ClickOn(form, "contextMenuStrip_LCD", "同步至LCD屏ToolStripMenuItem1", Editor.Get<Panel>(form, "panel_LCD"));
+                Editor.Menu(form, "contextMenuStrip_LCD", Editor.Get<Panel>(form, "panel_LCD"), "同步至LCD屏ToolStripMenuItem1");
                 Assert.Equal(272 * 480 * 2, Image(At(State(), "slots", "0")).Length);
                 Assert.Equal(new[] { "Successful", "Successful", "Successful" }, boxes.Texts);
             }
@@ -152,7 +152,7 @@ namespace LCDpingbianji.Tests
 
             using (var boxes = new Boxes(text => text.Contains("Remove") ? "button_yes" : "button_ok"))
             {
-                ClickOn(form, "contextMenuStrip_LCD_按键", "toolStripMenuItem1", b1);
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", b1, "toolStripMenuItem1");
                 Assert.Equal("2", At(State(), "buttons", "2", "enabled").Value);
                 Assert.Equal("1", At(State(), "buttons", "4", "enabled").Value);
                 Assert.False(lcd.Controls.Contains(b1));
@@ -161,7 +161,7 @@ namespace LCDpingbianji.Tests
                 Assert.Equal(b2.Location, contorl.readlcdbutton("lcdbutton1").location);
                 Assert.Equal("lcdbutton1", b2.Name);
 
-                ClickOn(form, "contextMenuStrip_LCD", "删除全部ToolStripMenuItem", lcd);
+                Editor.Menu(form, "contextMenuStrip_LCD", lcd, "删除全部ToolStripMenuItem");
                 Assert.Equal("2", At(State(), "buttons", "4", "enabled").Value);
                 Assert.False(lcd.Controls.Contains(b2));
                 Assert.Equal(0, contorl.countlcdbutton());
@@ -184,7 +184,7 @@ namespace LCDpingbianji.Tests
 
             using (var boxes = new Boxes(text => text.Contains("Replace") ? "button_yes" : "button_ok"))
             {
-                ClickOn(form, "contextMenuStrip_LCD", "读取LCD屏方案ToolStripMenuItem", lcd);
+                Editor.Menu(form, "contextMenuStrip_LCD", lcd, "读取LCD屏方案ToolStripMenuItem");
                 Assert.Equal(new[] { "Replace the editor's layout with the LCD's?", "Successful" }, boxes.Texts);
             }
             // The button read from the panel replaces the one placed before.
@@ -334,30 +334,12 @@ namespace LCDpingbianji.Tests
         /// </summary>
         static Panel PlaceButton(Form1 form, Point point, int number)
         {
-            Control template = Editor.Get<Panel>(form, "panel_按键").Controls[0];
-            Panel lcd = Editor.Get<Panel>(form, "panel_LCD");
-            var left = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
-            Editor.Call(form, "PIC_MyMouseDown", template, left);
-            Cursor.Position = lcd.PointToScreen(point);
-            Editor.Pump(50);
-            Editor.Call(form, "PIC_MyMouseUp", template, left);
-            Editor.Pump(100);
-            Panel button = (Panel)lcd.Controls["lcdbutton" + number];
+            Editor.Drop(form, Editor.Get<Panel>(form, "panel_按键").Controls[0], point);
+            Panel button = (Panel)Editor.Get<Panel>(form, "panel_LCD").Controls["lcdbutton" + number];
             var stored = contorl.readlcdbutton(button.Name);
             stored.com = Command(button.TabIndex);
             contorl.writelcdbutton(stored);
             return button;
-        }
-
-        /// <summary>Clicks an item of a context menu opened on source, as a right click does.</summary>
-        static void ClickOn(Form1 form, string menu, string item, Control source)
-        {
-            var strip = Editor.Get<ContextMenuStrip>(form, menu);
-            // Mono's Show leaves SourceControl to the right click that opens the menu.
-            typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(strip, new object[] { source });
-            strip.Show(source, new Point(1, 1));
-            Editor.Click(form, item);
-            strip.Close();
         }
 
         static void SetPort(Form1 form, string vendor, string product)
@@ -497,38 +479,6 @@ while True:
             var buttons = enabled.Select(p => string.Format("\"{0}\": {{\"enabled\": {1}, \"command\": \"{2}\"}}", p.Key, p.Value, Hex(Command(p.Key / 2 - 1))));
             File.WriteAllText(Path.Combine(dir, "panel-state.json"), "{\"cur\": 0, \"slots\": {" + string.Join(", ", slots) + "}, \"buttons\": {"
                 + string.Join(", ", buttons) + "}, \"clock\": {}, \"password\": {\"flag\": 0, \"digits\": [0, 0, 0, 0, 0, 0]}}");
-        }
-
-        /// <summary>
-        /// Answers every message box the editor shows while it lives: with the button that
-        /// choose names for its text (OK when choose is not given), and keeps the texts.
-        /// </summary>
-        sealed class Boxes : IDisposable
-        {
-            public readonly List<string> Texts = new List<string>();
-            readonly HashSet<Form> seen = new HashSet<Form>();
-            readonly Timer timer = new Timer { Interval = 50 };
-
-            public Boxes(Func<string, string> choose = null)
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (selfmessagebox box in Application.OpenForms.OfType<selfmessagebox>().Where(f => f.Visible && !seen.Contains(f)).ToList())
-                    {
-                        seen.Add(box);
-                        string text = Editor.Get<Label>(box, "label_wenben").Text;
-                        Texts.Add(text);
-                        Editor.Press(box, choose == null ? "button_ok" : choose(text));
-                    }
-                };
-                timer.Start();
-            }
-
-            public void Dispose()
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
         }
     }
 }

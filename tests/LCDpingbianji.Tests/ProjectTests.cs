@@ -21,32 +21,6 @@ namespace LCDpingbianji.Tests
         const string Project = "/CalriNia/Project";
 
         /// <summary>
-        /// Places the template at p on the LCD the way a drag does: press on the template, pointer
-        /// over the LCD, release.
-        /// </summary>
-        static void Drop(Form1 form, Control template, Point p)
-        {
-            Editor.Call(form, "PIC_MyMouseDown", template, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Cursor.Position = Editor.Get<Panel>(form, "panel_LCD").PointToScreen(p);
-            Editor.Pump(50);
-            Editor.Call(form, "PIC_MyMouseUp", template, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Editor.Pump(500);
-        }
-
-        /// <summary>Clicks an item of a button's context menu, opened on that button.</summary>
-        static void ButtonMenu(Form1 form, string button, string item)
-        {
-            ContextMenuStrip menu = Editor.Get<ContextMenuStrip>(form, "contextMenuStrip_LCD_按键");
-            Control target = Editor.Get<Panel>(form, "panel_LCD").Controls[button];
-            // As a right click on the button does (Mono's Show does not set SourceControl).
-            Editor.Call(menu, "SetSourceControl", target);
-            menu.Show(target, new Point(5, 5));
-            Editor.Click(form, item);
-            menu.Close();
-            Editor.Pump(500);
-        }
-
-        /// <summary>
         /// Answers the next showing of a file dialog with path, as typing it and pressing
         /// Open/Save; then presses OK on Mono's own message boxes (its overwrite question).
         /// </summary>
@@ -146,8 +120,8 @@ namespace LCDpingbianji.Tests
         static void TwoButtons(Form1 form)
         {
             Control.ControlCollection templates = Editor.Get<Control>(form, "panel_按键").Controls;
-            Drop(form, templates[0], new Point(10, 10));
-            Drop(form, templates[1], new Point(150, 200));
+            Editor.Drop(form, templates[0], new Point(10, 10));
+            Editor.Drop(form, templates[1], new Point(150, 200));
             int command = 1;
             foreach (string button in new[] { "lcdbutton1", "lcdbutton2" })
             {
@@ -157,14 +131,14 @@ namespace LCDpingbianji.Tests
                     Editor.Get<ComboBox>(d, "comboBox_COMA").SelectedIndex = index;
                     Editor.Press(d, "button_确定");
                 });
-                ButtonMenu(form, button, "指令ToolStripMenuItem1");
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", Editor.Get<Panel>(form, "panel_LCD").Controls[button], "指令ToolStripMenuItem1");
                 Editor.Answer<tianjiawenben>(d =>
                 {
                     Editor.Get<TextBox>(d, "textBox_text").Text = "Label " + button;
                     Editor.Get<TextBox>(d, "textBox_label2").Text = "Second " + button;
                     Editor.Press(d, "button_确定");
                 });
-                ButtonMenu(form, button, "文本ToolStripMenuItem");
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", Editor.Get<Panel>(form, "panel_LCD").Controls[button], "文本ToolStripMenuItem");
                 command += 4;
             }
         }
@@ -282,10 +256,10 @@ namespace LCDpingbianji.Tests
             Editor.Fresh();
             var form = Editor.Start();
             Control.ControlCollection templates = Editor.Get<Control>(form, "panel_按键").Controls;
-            Drop(form, templates[0], new Point(10, 10));
+            Editor.Drop(form, templates[0], new Point(10, 10));
             Assert.Equal(new[] { "Successful" }, SaveAs(form, Project + "/same.dat"));
 
-            Drop(form, templates[2], new Point(150, 200));
+            Editor.Drop(form, templates[2], new Point(150, 200));
             Assert.True(Form1.needsavexml);
             Func<string[]> messages = Messages("button_ok");
             Editor.Click(form, "保存ToolStripMenuItem");
@@ -320,7 +294,7 @@ namespace LCDpingbianji.Tests
                 zip.CreateEntryFromFile("/CalriNia/selectback.png", "yulan.png");
                 using (StreamWriter w = new StreamWriter(zip.CreateEntry("configured.xml").Open())) w.Write("<lcdsave><lcd");
             }
-            Drop(form, Editor.Get<Control>(form, "panel_按键").Controls[0], new Point(10, 10));
+            Editor.Drop(form, Editor.Get<Control>(form, "panel_按键").Controls[0], new Point(10, 10));
             string title = form.Text;
 
             Func<string[]> messages = Messages("button_no", "button_ok");
@@ -339,7 +313,7 @@ namespace LCDpingbianji.Tests
             Editor.Fresh();
             var form = Editor.Start();
             Panel lcd = Editor.Get<Panel>(form, "panel_LCD");
-            Drop(form, Editor.Get<Control>(form, "panel_按键").Controls[0], new Point(10, 10));
+            Editor.Drop(form, Editor.Get<Control>(form, "panel_按键").Controls[0], new Point(10, 10));
             Background(form, Color.FromArgb(255, 20, 120, 200));
 
             Func<string[]> messages = Messages("button_cancel");
@@ -371,7 +345,7 @@ namespace LCDpingbianji.Tests
         {
             Editor.Fresh();
             var form = Editor.Start();
-            Drop(form, Editor.Get<Control>(form, "panel_按键").Controls[0], new Point(10, 10));
+            Editor.Drop(form, Editor.Get<Control>(form, "panel_按键").Controls[0], new Point(10, 10));
             Func<string[]> messages = Messages("button_no", "button_yes");
             form.Close();
             Editor.Pump(300);
