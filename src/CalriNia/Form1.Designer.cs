@@ -876,20 +876,20 @@ namespace CalriNia
             this.comboBox_lcdbutton_指令A.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox_lcdbutton_指令A.FormattingEnabled = true;
             this.comboBox_lcdbutton_指令A.Items.AddRange(new object[] {
-            "Power Level",
-            "Turn Off",
-            "Up with Fade",
-            "Down with Fade",
-            "Step Up",
-            "Step Down",
-            "Recall Max Level",
-            "Recall Min Level",
-            "Step Down and Off",
-            "On and Step Up",
-            "Scene",
-            "Color Temperature",
-            "Cool Down",
-            "Warm Up"});
+            "COLD",
+            "COLORTEMPERATURE",
+            "DOWN",
+            "INTENSITY",
+            "MAX",
+            "MIN",
+            "OFF",
+            "ONTOSETUP",
+            "SCENE",
+            "SETDOWN",
+            "SETDOWNTOOFF",
+            "SETUP",
+            "UP",
+            "WARM"});
             this.comboBox_lcdbutton_指令A.Location = new System.Drawing.Point(70, 36);
             this.comboBox_lcdbutton_指令A.Name = "comboBox_lcdbutton_指令A";
             this.comboBox_lcdbutton_指令A.Size = new System.Drawing.Size(146, 21);
@@ -909,20 +909,20 @@ namespace CalriNia
             this.comboBox_lcdbutton_指令B.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox_lcdbutton_指令B.FormattingEnabled = true;
             this.comboBox_lcdbutton_指令B.Items.AddRange(new object[] {
-            "Power Level",
-            "Turn Off",
-            "Up with Fade",
-            "Down with Fade",
-            "Step Up",
-            "Step Down",
-            "Recall Max Level",
-            "Recall Min Level",
-            "Step Down and Off",
-            "On and Step Up",
-            "Scene",
-            "Color Temperature",
-            "Cool Down",
-            "Warm Up"});
+            "COLD",
+            "COLORTEMPERATURE",
+            "DOWN",
+            "INTENSITY",
+            "MAX",
+            "MIN",
+            "OFF",
+            "ONTOSETUP",
+            "SCENE",
+            "SETDOWN",
+            "SETDOWNTOOFF",
+            "SETUP",
+            "UP",
+            "WARM"});
             this.comboBox_lcdbutton_指令B.Location = new System.Drawing.Point(310, 36);
             this.comboBox_lcdbutton_指令B.Name = "comboBox_lcdbutton_指令B";
             this.comboBox_lcdbutton_指令B.Size = new System.Drawing.Size(146, 21);

@@ -92,8 +92,9 @@ namespace LCDpingbianji.Tests
 
             Editor.Call(form, "selectpanel", b2, Editor.Left(5, 5));
             Assert.Equal(new[] { "65", "62", "69", "0", "Hall", "On" }, new[] { "textBox_lcdbutton_w", "textBox_lcdbutton_h", "textBox_lcdbutton_x", "textBox_lcdbutton_y", "textBox_lcdbutton_text", "textBox_lcdbutton_label2" }.Select(t => Editor.Get<TextBox>(form, t).Text));
-            Assert.Equal(3, Editor.Get<ComboBox>(form, "comboBox_lcdbutton_指令A").SelectedIndex);
-            Assert.Equal(7, Editor.Get<ComboBox>(form, "comboBox_lcdbutton_指令B").SelectedIndex);
+            // The names of the Command dialog's lists, whose indexes com[5] and com[10] hold.
+            Assert.Equal("INTENSITY", Editor.Get<ComboBox>(form, "comboBox_lcdbutton_指令A").SelectedItem);
+            Assert.Equal("ONTOSETUP", Editor.Get<ComboBox>(form, "comboBox_lcdbutton_指令B").SelectedItem);
             Assert.Equal(BorderStyle.Fixed3D, b2.BorderStyle);
 
             // A click on the empty canvas clears that; a frame drawn with Ctrl from b1 over b2
