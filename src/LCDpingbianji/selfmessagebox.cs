@@ -109,6 +109,10 @@ namespace LCDpingbianji
                     break;
             }
             label_wenben.Text = meswenben;
+            // Mono does not wrap an AutoSize label at its MaximumSize, so the label takes the size
+            // of the text wrapped at that width, as Windows gives it.
+            label_wenben.AutoSize = false;
+            label_wenben.Size = TextRenderer.MeasureText(meswenben, label_wenben.Font, new Size(label_wenben.MaximumSize.Width, int.MaxValue), TextFormatFlags.WordBreak);
             // Centres the label in the space above the buttons, reserving 1.5 button heights; with
             // panel 344 by 143, button height 30 and label height 17 the top is (143 - 45 - 17) /
             // 2, which is 40.
