@@ -7,7 +7,8 @@ finds it. It reads the editor's 65-byte output reports (report id 0 + 64 frame b
 reassembles each frame, checks it and answers it with one reply frame, split into 65-byte
 input reports, each written with one write. What the editor uploads (locations and sizes,
 images, enable flags, commands, clock data, password) is kept in a JSON file, rewritten after
-every change, so it can be read back by the editor and checked by tests.
+every change, so it can be read back by the editor and checked by tests. Like the panel, it
+refuses a button or clock part over an enabled button, and a button over the clock (2.3, 2.16).
 
   panel.py [--dir DIR] [--state FILE] [--vid 04CC] [--pid 0802] [--delay MS] [-v]
   panel.py --dump [--png OUTDIR] [--state FILE]   print what the state holds, write its images
@@ -86,6 +87,15 @@ class Panel:
     def button(self, n):
         return self.state["buttons"].setdefault(str(n & ~1), {"enabled": 2, "command": "00" * 15})
 
+    def in_the_way(self, x, y, w, h, own=None):
+        """Returns the edit number of an enabled button pair (not own) whose rectangle shares area
+        with this one; rectangles that only touch do not."""
+        for k, b in self.state["buttons"].items():
+            s = self.state["slots"].get(k)
+            if b["enabled"] == 1 and int(k) != own and s and overlap((x, y, w, h), s):
+                return int(k)
+        return None
+
     def handle(self, cmd, p):
         """Returns the reply payload for request cmd with payload p."""
         st = self.state
@@ -105,6 +115,13 @@ class Panel:
             screen = self.slot(0)
             if st["cur"] != 0 and (x < 0 or y < 0 or x + w > screen["w"] or y + h > screen["h"]):
                 return b"\x02\x00"
+            own = st["cur"] & ~1
+            if 2 <= own <= 83:                            # a button: enabled buttons, then the clock
+                hit = self.in_the_way(x, y, w, h, own)
+                if hit is None and "60" in st["clock"] and overlap((x, y, w, h), st["clock"]["60"]):
+                    hit = 0x83
+                if hit is not None:
+                    return bytes([4, hit])
             s = self.slot()
             s.update(x=x, y=y, w=w, h=h)
             self.changed = True
@@ -165,6 +182,9 @@ class Panel:
             code = p[0]
             if code % 4 == 0 and len(p) == 19:            # setup of one clock member
                 x, y, w, h, total, frame, bag = struct.unpack(">HHHHIIH", bytes(p[1:19]))
+                hit = self.in_the_way(x, y, w, h)
+                if hit is not None:
+                    return bytes([code + 1, 4, hit])
                 st["clock"][str(code)] = {"x": x, "y": y, "w": w, "h": h, "total": total,
                                           "frame": frame, "bag": bag, "data": bytearray(total)}
                 self.changed = True
@@ -204,6 +224,12 @@ class Panel:
         if cmd == 0x24:                                   # getcode
             return bytes([st["password"]["flag"]] + st["password"]["digits"])
         return b"\x01"                                    # directcmd, and anything else
+
+
+def overlap(r, s):
+    """Tells whether rectangle r (x, y, w, h) and slot or clock member s share area."""
+    x, y, w, h = r
+    return x < s["x"] + s["w"] and s["x"] < x + w and y < s["y"] + s["h"] and s["y"] < y + h
 
 
 def make_frame(cmd, payload):

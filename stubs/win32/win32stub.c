@@ -11,8 +11,15 @@
  * CreateFile opens the path through Mono's own File.Open, because a Mono FileStream only
  * accepts handles that Mono's file layer opened. The handle is taken from the stream's
  * SafeFileHandle, which is then marked invalid so the stream never closes it.
+ *
+ * RegisterDeviceNotification does the host's part: a thread watches the folder and, when a
+ * device appears there or goes away (also a link whose panel died), posts WM_DEVICECHANGE to
+ * the registered window through System.Windows.Forms' own queue (XplatUI.PostMessage).
  */
 #include <dirent.h>
+#include <pthread.h>
+#include <sys/stat.h>
+#include <unistd.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
@@ -20,8 +27,10 @@
 #include <termios.h>
 #include <mono/jit/jit.h>
 #include <mono/metadata/appdomain.h>
+#include <mono/metadata/assembly.h>
 #include <mono/metadata/class.h>
 #include <mono/metadata/object.h>
+#include <mono/metadata/threads.h>
 
 typedef struct {
     uint32_t Data1;
@@ -199,15 +208,20 @@ void *SetupDiGetClassDevs(GUID *guid, const char *enumerator, void *parent, int3
     if (d == NULL)
         return list;
     struct dirent *e;
+    struct stat st;
     while ((e = readdir(d)) != NULL) {
         if (e->d_name[0] == '.')
             continue;
+        char *path = malloc(strlen(dir) + strlen(e->d_name) + 2);
+        strcpy(path, dir);
+        strcat(path, "/");
+        strcat(path, e->d_name);
+        if (stat(path, &st) != 0) { /* only present devices: a link to a closed pty is dead */
+            free(path);
+            continue;
+        }
         list->paths = realloc(list->paths, sizeof(char *) * (list->count + 1));
-        list->paths[list->count] = malloc(strlen(dir) + strlen(e->d_name) + 2);
-        strcpy(list->paths[list->count], dir);
-        strcat(list->paths[list->count], "/");
-        strcat(list->paths[list->count], e->d_name);
-        list->count++;
+        list->paths[list->count++] = path;
     }
     closedir(d);
     if (list->count > 0)
@@ -249,8 +263,105 @@ int SetupDiDestroyDeviceInfoList(DEVICE_LIST *list)
 
 /* ---------------- user32 ---------------- */
 
-/* No device-change messages are sent here; the registration only has to succeed. */
+static intptr_t notify_window;           /* the window registered last */
+static int32_t notify_domain;            /* the id of the application domain it lives in */
+static DEVICE_LIST *registered_devices;  /* the devices present at the last registration */
+static pthread_mutex_t registration = PTHREAD_MUTEX_INITIALIZER;
+
+typedef struct {
+    intptr_t event;
+    const char *path;
+} DEVICE_CHANGE;
+
+/* Posts WM_DEVICECHANGE (0x219) with the event and a DEV_BROADCAST_DEVICEINTERFACE for the path,
+ * as Windows does; the message is posted, so its lParam buffer is never freed. It runs in the
+ * window's application domain (none once that is unloaded), on a thread of its own that ends
+ * afterwards: a thread that stays attached to Mono but sleeps outside it holds up Mono's GC. */
+static void *post_device_change(void *arg)
+{
+    DEVICE_CHANGE *change = arg;
+    MonoThread *thread = mono_thread_attach(mono_get_root_domain());
+    MonoDomain *domain = mono_domain_get_by_id(notify_domain);
+    if (domain == NULL || !mono_domain_set(domain, 0)) {
+        mono_thread_detach(thread);
+        return NULL;
+    }
+    MonoImage *forms = mono_image_loaded("System.Windows.Forms");
+    MonoClass *xplatui = mono_class_from_name(forms, "System.Windows.Forms", "XplatUI");
+    size_t n = strlen(change->path);
+    uint8_t *broadcast = calloc(1, 28 + 2 * (n + 1));
+    *(int32_t *)broadcast = (int32_t)(28 + 2 * (n + 1));
+    *(int32_t *)(broadcast + 4) = 5; /* DBT_DEVTYP_DEVICEINTERFACE */
+    memcpy(broadcast + 12, &hid_guid, sizeof(GUID));
+    for (size_t i = 0; i < n; i++)
+        broadcast[28 + 2 * i] = (uint8_t)change->path[i];
+    int32_t msg = 0x219;
+    intptr_t lparam = (intptr_t)broadcast;
+    void *args[4] = { &notify_window, &msg, &change->event, &lparam };
+    MonoObject *exc = NULL;
+    mono_runtime_invoke(mono_class_get_method_from_name(xplatui, "PostMessage", 4), NULL, args, &exc);
+    mono_domain_set(mono_get_root_domain(), 0);
+    mono_thread_detach(thread);
+    return NULL;
+}
+
+static void post(intptr_t event, const char *path)
+{
+    DEVICE_CHANGE change = { event, path };
+    pthread_t thread;
+    if (pthread_create(&thread, NULL, post_device_change, &change) == 0)
+        pthread_join(thread, NULL);
+}
+
+static int listed(DEVICE_LIST *list, const char *path)
+{
+    for (int i = 0; i < list->count; i++)
+        if (strcmp(list->paths[i], path) == 0)
+            return 1;
+    return 0;
+}
+
+/* Compares the present devices every half second with the last look, or with those present at
+ * a registration made since, and posts the changes. */
+static void *watch_devices(void *unused)
+{
+    DEVICE_LIST *before = NULL;
+    for (;;) {
+        pthread_mutex_lock(&registration);
+        if (registered_devices != NULL) {
+            if (before != NULL)
+                SetupDiDestroyDeviceInfoList(before);
+            before = registered_devices;
+            registered_devices = NULL;
+        }
+        pthread_mutex_unlock(&registration);
+        DEVICE_LIST *now = SetupDiGetClassDevs(NULL, NULL, NULL, 0);
+        for (int i = 0; i < now->count; i++)
+            if (!listed(before, now->paths[i]))
+                post(0x8000, now->paths[i]); /* DBT_DEVICEARRIVAL */
+        for (int i = 0; i < before->count; i++)
+            if (!listed(now, before->paths[i]))
+                post(0x8004, before->paths[i]); /* DBT_DEVICEREMOVECOMPLETE */
+        SetupDiDestroyDeviceInfoList(before);
+        before = now;
+        usleep(500000);
+    }
+    return NULL;
+}
+
+/* Sends the recipient the changes that come after this registration (see watch_devices). */
 void *RegisterDeviceNotification(void *recipient, void *filter, int32_t flags)
 {
+    static pthread_t watcher;
+    DEVICE_LIST *present = SetupDiGetClassDevs(NULL, NULL, NULL, 0);
+    pthread_mutex_lock(&registration);
+    notify_window = (intptr_t)recipient;
+    notify_domain = mono_domain_get_id(mono_domain_get());
+    if (registered_devices != NULL)
+        SetupDiDestroyDeviceInfoList(registered_devices);
+    registered_devices = present;
+    pthread_mutex_unlock(&registration);
+    if (watcher == 0)
+        pthread_create(&watcher, NULL, watch_devices, NULL);
     return (void *)1;
 }

@@ -270,6 +270,48 @@ namespace LCDpingbianji.Tests
             Editor.Stop(form);
         }
 
+        [Fact]
+        public void ThePanelGoingAndComingIsSeenWithoutACommand()
+        {
+            StartPanel();
+            var form = Editor.Start();
+            Assert.Equal("detected", Status(form));
+            StopDevice();
+            Editor.Pump(2000);
+            Assert.Equal("not found", Status(form));
+            using (var boxes = new Boxes(text => "button_no"))
+            {
+                Editor.Click(form, "同步ToolStripMenuItem");
+                Assert.Equal(new[] { "No connection to DALI LCD,Try again?", "No connection to DALI LCD, please try again.(Error code: 56)",
+                    "Failure!(Error code: 28)" }, boxes.Texts);
+            }
+            StartPanel();
+            Editor.Pump(2000);
+            Assert.Equal("detected", Status(form));
+            Editor.Stop(form);
+        }
+
+        [Fact]
+        public void SynchronizationButtonOverAButtonEnabledOnThePanelDisablesItOnYes()
+        {
+            // The panel holds button 1 (edit numbers 4/5) enabled at (69,66); the editor places
+            // its button 0 (2/3) there.
+            WriteState(new Dictionary<int, byte[]> { { 4, Solid(65, 62, 0xF800) } }, new Dictionary<int, int> { { 4, 1 } });
+            StartPanel();
+            var form = Editor.Start();
+            Panel b = PlaceButton(form, new Point(69, 66), 1);
+            using (var boxes = new Boxes(text => "button_yes"))
+            {
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", b, "同步至LCDToolStripMenuItem");
+                Assert.Equal(new[] { "An item on the LCD overlaps this one. Disable that item and continue?", "Successful" }, boxes.Texts);
+            }
+            XElement st = State();
+            Assert.Equal("2", At(st, "buttons", "4", "enabled").Value);
+            Assert.Equal("1", At(st, "buttons", "2", "enabled").Value);
+            Assert.Equal(new[] { 69, 66, 65, 62 }, Box(At(st, "slots", "3")));
+            Editor.Stop(form);
+        }
+
         // ---------------------------------------------------------------- the frame rules
 
         [Fact]
@@ -464,11 +506,14 @@ while True:
 
         /// <summary>
         /// Writes the state the stand-in starts from: images by edit number (slot 0 gets the size
-        /// of the given background, buttons 65x62 at their grid place), enable flags by edit number.
+        /// of the given background, else the whole screen; buttons 65x62 at their grid place),
+        /// enable flags by edit number.
         /// </summary>
         void WriteState(Dictionary<int, byte[]> images, Dictionary<int, int> enabled)
         {
             var slots = new List<string>();
+            if (!images.ContainsKey(0))
+                slots.Add("\"0\": {\"x\": 0, \"y\": 0, \"w\": 272, \"h\": 480, \"quantity\": 0, \"baglen\": 1024, \"image\": \"\"}");
             foreach (var pair in images)
             {
                 int w = pair.Key == 0 ? 34 : 65, h = pair.Key == 0 ? 60 : 62;
