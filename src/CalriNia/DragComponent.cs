@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace CalriNia
@@ -135,11 +136,13 @@ namespace CalriNia
         }
 
         /// <summary>
-        /// Ends the drag and lets Form1's handlers see the change once, with lCtrlmoving cleared.
-        /// The control is first put back quietly (lCtrlmoving still set), then given its end bounds
-        /// again. A resize raises only SizeChanged, whose handler saves size and location together;
-        /// a move raises only LocationChanged. The cursor is left as it is, because Form1's
-        /// mouse-up handler, which runs next, reads it.
+        /// Ends the drag and lets Form1's handlers see the change once, with lCtrlmoving cleared:
+        /// the control already stands at its end bounds, and the event is raised for it. (Setting
+        /// the bounds again from here would run the handlers inside that set, and Mono finishes
+        /// the set after a handler has put the control back, so the control comes back once more
+        /// and is refused twice.) A resize raises only SizeChanged, whose handler saves size and
+        /// location together; a move raises only LocationChanged. The cursor is left as it is,
+        /// because Form1's mouse-up handler, which runs next, reads it.
         /// </summary>
         private void control_MouseUp(object sender, MouseEventArgs e)
         {
@@ -149,9 +152,8 @@ namespace CalriNia
             Rectangle end = c.Bounds;
             if (resizing && end.Size != Form1.startsize)
             {
-                c.Bounds = new Rectangle(end.Location, Form1.startsize);
                 lCtrlmoving = false;
-                c.Size = end.Size;
+                typeof(Control).GetMethod("OnSizeChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
                 // A size that the handlers set back to where it started (the clock has a fixed
                 // size) takes the location back too.
                 if (c.Size == Form1.startsize && c.Location != Form1.startloc)
@@ -161,9 +163,8 @@ namespace CalriNia
             }
             else if (end.Location != Form1.startloc)
             {
-                c.Location = Form1.startloc;
                 lCtrlmoving = false;
-                c.Location = end.Location;
+                typeof(Control).GetMethod("OnLocationChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
             }
             lCtrlmoving = false;
         }

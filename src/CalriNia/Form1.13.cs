@@ -403,7 +403,6 @@ namespace CalriNia
             {
                 // The dirty flag is cleared as soon as a file is chosen, before the load finishes.
                 Form1.needsavexml = false;
-                this.openedxml = yulan.OutPath();
                 string tempsavefloder = yulan.OutPath().Replace(".dat", "");
                 #region 创建不重名临时文件夹
                 while (true)
@@ -616,6 +615,9 @@ namespace CalriNia
                     // The unpacked folder is only scratch space. Everything needed was already
                     // copied into Form1.tempsavefloder.
                     if (Directory.Exists(xmlopenfolder)) Directory.Delete(xmlopenfolder, true);
+                    // Only a project that loaded takes the file's name; after a failure the one
+                    // still shown keeps its own.
+                    this.openedxml = yulan.OutPath();
                     this.Text = this.form1text + Path.GetFileName(openedxml);
                     #endregion
                     string text;

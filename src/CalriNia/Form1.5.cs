@@ -704,7 +704,7 @@ namespace CalriNia {
       if (btpar.enter != null)
         btpar.enter.Dispose();
       btpar.brackimage.Dispose();
-      m_comm_MessageEvent(btpar.panelname, btimage);
+      m_comm_MessageEvent(btpar.panelname, btimage, btpar.back_location);
     }
   }
 }

@@ -67,17 +67,17 @@ namespace CalriNia
         /// re-enters itself through Invoke, so the assignment always runs on the thread that owns
         /// the panel.
         /// </summary>
-        private void m_comm_MessageEvent(string name, Bitmap bt)
+        private void m_comm_MessageEvent(string name, Bitmap bt, Point location)
         {
             // The panel may have been removed or renamed while the worker was drawing; in that
-            // case the image is dropped.
+            // case the image, drawn for the place of the panel that had the name, is dropped.
             if (panel_LCD.Controls.Count > 1 && panel_LCD.Controls.ContainsKey(name))
             {
                 if (((Panel)panel_LCD.Controls[name]).InvokeRequired)
                 {
-                    ((Panel)panel_LCD.Controls[name]).Invoke(new InvokeCallback(m_comm_MessageEvent), name, bt);
+                    ((Panel)panel_LCD.Controls[name]).Invoke(new Action<string, Bitmap, Point>(m_comm_MessageEvent), name, bt, location);
                 }
-                else
+                else if (panel_LCD.Controls[name].Location == location)
                 {
                     ((Panel)panel_LCD.Controls[name]).BackgroundImage = bt;
                 }
@@ -512,7 +512,10 @@ namespace CalriNia
             }
             else if (ispure == lcdbuttonname)
             {
-                bool ischange = false;
+                // A place or size that differs from the stored one is a change, also one that is
+                // already on the grid.
+                struct_LCD_button stored = contorl.readlcdbutton(name);
+                bool ischange = ((Control)sender).Location != stored.location || ((Control)sender).Size != stored.size;
                 Size size1; Point location1;
                 // Returns a size and location clamped to the LCD, given the LCD size and the clock
                 // location. A change in either marks the button for redraw and saving.
@@ -651,9 +654,9 @@ namespace CalriNia
                 // Nearest location at which the clock fits fully inside the LCD.
                 location1 = startpoint(((Control)sender).Location, ((Control)sender).Size, staticpanel_LCDSize);
 
-                // A clock already fully inside the LCD is left as it is, and neither saved nor
-                // redrawn here.
-                if (((Control)sender).Location != location1)
+                // A clock at its stored place and fully inside the LCD is left as it is; one moved
+                // elsewhere is checked for overlap, saved and redrawn.
+                if (((Control)sender).Location != location1 || ((Control)sender).Location != contorl.readlcdtime(name).location)
                 {
                     ((Control)sender).LocationChanged -= new EventHandler(LCD_panel_LocationChanged);
                     ((Control)sender).LocationChanged -= new EventHandler(lcdbuttonsizechange2);
@@ -752,7 +755,8 @@ namespace CalriNia
                 // An empty name from storage means no stored button has this name, so nothing more
                 // is done.
                 if (contorl.readlcdbutton(name).name == "") return;
-                bool ischange = false;
+                // A place that differs from the stored one is a change, also one already on the grid.
+                bool ischange = ((Control)sender).Location != contorl.readlcdbutton(name).location;
                 Size size1; Point location1;
                 startpointandsize(((Control)sender).Location, staticlcdtime1location, ((Control)sender).Size, staticpanel_LCDSize, out size1, out location1);
                 if (((Control)sender).Location != location1)

@@ -122,12 +122,24 @@ namespace LCDpingbianji.Tests
                 Drag(form, b2, new Point(b2.ClientSize.Width - 2, 20), b2.PointToScreen(new Point(b2.ClientSize.Width - 2 + 100, 20)));
                 Assert.Equal(new Size(134, 62), b2.Size);
                 Assert.Equal(new Size(134, 62), contorl.readlcdbutton("lcdbutton2").size);
+
+                // A move and a resize that end exactly on the grid: b3 one row down, then its
+                // bottom edge one row down.
+                Drag(form, b3, new Point(30, 30), lcd.PointToScreen(new Point(138 + 30, 198 + 30)));
+                Drag(form, b3, new Point(30, b3.ClientSize.Height - 2), b3.PointToScreen(new Point(30, b3.ClientSize.Height - 2 + 66)));
+                // The clock moved exactly onto b1 goes back.
+                Control clock = lcd.Controls["lcdtime1"];
+                Drag(form, clock, new Point(100, 40), clock.PointToScreen(new Point(100, 40 - 198)));
+                Assert.Equal(new Point(0, 396), clock.Location);
+                // Each refusal is said once.
+                Assert.Equal(new[] { "202)", "203)" }, boxes.Texts.Select(t => t.Substring(t.Length - 4)));
             }
             Editor.Stop(form);
 
             form = Editor.Start();
             Assert.Equal(new Rectangle(69, 0, 134, 62), Lcd(form).Controls["lcdbutton2"].Bounds);
             Assert.Equal(new Point(0, 198), Lcd(form).Controls["lcdbutton1"].Location);
+            Assert.Equal(new Rectangle(138, 198, 65, 128), Lcd(form).Controls["lcdbutton3"].Bounds);
             Editor.Stop(form);
         }
 
@@ -282,8 +294,12 @@ namespace LCDpingbianji.Tests
             Editor.Drop(form, Template(form, "panel_按键", 1), new Point(69, 0));
             Editor.Drop(form, Template(form, "panel_按键", 2), new Point(138, 0));
 
-            // b2 dragged into the storage: b3 becomes lcdbutton2 and keeps its place.
+            // b2 dragged into the storage: b3 becomes lcdbutton2 and keeps its place and picture.
+            Control b3 = lcd.Controls["lcdbutton3"];
+            int picture = ((Bitmap)b3.BackgroundImage).GetPixel(30, 30).ToArgb();
             Drag(form, lcd.Controls["lcdbutton2"], new Point(30, 30), cache.PointToScreen(new Point(300, 200)));
+            Assert.Same(b3, lcd.Controls["lcdbutton2"]);
+            Assert.Equal(picture, ((Bitmap)b3.BackgroundImage).GetPixel(30, 30).ToArgb());
             Assert.Equal("\\button2.png", contorl.readcachebutton("cachebutton1").image_path_back);
             Assert.True(File.Exists("/tempsave/temparea/cachebutton1/button2.png"));
             Assert.Equal(new Point(138, 0), contorl.readlcdbutton("lcdbutton2").location);
@@ -293,6 +309,7 @@ namespace LCDpingbianji.Tests
             Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton1"], "复制ToolStripMenuItem");
             Editor.Menu(form, "contextMenuStrip_LCD_按键", lcd.Controls["lcdbutton2"], "剪切ToolStripMenuItem");
             Assert.Equal(new[] { "\\button2.png", "\\button1.png", "\\button3.png" }, new[] { 1, 2, 3 }.Select(i => contorl.readcachebutton("cachebutton" + i).image_path_back));
+            Assert.Equal(picture, ((Bitmap)cache.Controls["cachebutton3"].BackgroundImage).GetPixel(30, 30).ToArgb());
             Assert.Equal(1, contorl.countlcdbutton());
 
             // Paste puts the cut one back on the canvas and takes it out of the storage.

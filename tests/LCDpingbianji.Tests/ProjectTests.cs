@@ -308,6 +308,32 @@ namespace LCDpingbianji.Tests
         }
 
         [Fact]
+        public void SaveAfterAFailedOpenWritesTheProjectStillShown()
+        {
+            Editor.Fresh();
+            var form = Editor.Start();
+            Control.ControlCollection templates = Editor.Get<Control>(form, "panel_按键").Controls;
+            Editor.Drop(form, templates[0], new Point(10, 10));
+            Assert.Equal(new[] { "Successful" }, SaveAs(form, Project + "/p1.dat"));
+            // A zip with a preview but no configured.xml.
+            using (ZipArchive zip = ZipFile.Open(Project + "/y.dat", ZipArchiveMode.Create))
+                zip.CreateEntryFromFile("/CalriNia/selectback.png", "yulan.png");
+            byte[] broken = File.ReadAllBytes(Project + "/y.dat");
+
+            Func<string[]> messages = Messages("button_ok");
+            Open(form, "y.dat");
+            Assert.Equal(new[] { "Failure(Error code: 161)" }, messages());
+            Editor.Drop(form, templates[1], new Point(150, 200));
+            messages = Messages("button_ok");
+            Editor.Click(form, "保存ToolStripMenuItem");
+            Assert.Equal(new[] { "Successful" }, messages());
+            Assert.Equal(broken, File.ReadAllBytes(Project + "/y.dat"));
+            using (ZipArchive zip = ZipFile.OpenRead(Project + "/p1.dat"))
+                Assert.NotNull(zip.GetEntry("lcdbutton2/button2.png"));
+            Editor.Stop(form);
+        }
+
+        [Fact]
         public void NewAsksFirstThenClearsToTheDefaultClockOnWhite()
         {
             Editor.Fresh();
