@@ -754,9 +754,10 @@ namespace CalriNia
                 Point mousepoint = Control.MousePosition;
                 // An empty name from storage means no stored button has this name, so nothing more
                 // is done.
-                if (contorl.readlcdbutton(name).name == "") return;
+                struct_LCD_button stored = contorl.readlcdbutton(name);
+                if (stored.name == "") return;
                 // A place that differs from the stored one is a change, also one already on the grid.
-                bool ischange = ((Control)sender).Location != contorl.readlcdbutton(name).location;
+                bool ischange = ((Control)sender).Location != stored.location;
                 Size size1; Point location1;
                 startpointandsize(((Control)sender).Location, staticlcdtime1location, ((Control)sender).Size, staticpanel_LCDSize, out size1, out location1);
                 if (((Control)sender).Location != location1)

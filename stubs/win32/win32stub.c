@@ -27,7 +27,6 @@
 #include <termios.h>
 #include <mono/jit/jit.h>
 #include <mono/metadata/appdomain.h>
-#include <mono/metadata/assembly.h>
 #include <mono/metadata/class.h>
 #include <mono/metadata/object.h>
 #include <mono/metadata/threads.h>
