@@ -268,6 +268,8 @@ static DEVICE_LIST *registered_devices;  /* the devices present at the last regi
 static pthread_mutex_t registration = PTHREAD_MUTEX_INITIALIZER;
 
 typedef struct {
+    intptr_t window;
+    int32_t domain;
     intptr_t event;
     const char *path;
 } DEVICE_CHANGE;
@@ -280,7 +282,7 @@ static void *post_device_change(void *arg)
 {
     DEVICE_CHANGE *change = arg;
     MonoThread *thread = mono_thread_attach(mono_get_root_domain());
-    MonoDomain *domain = mono_domain_get_by_id(notify_domain);
+    MonoDomain *domain = mono_domain_get_by_id(change->domain);
     if (domain == NULL || !mono_domain_set(domain, 0)) {
         mono_thread_detach(thread);
         return NULL;
@@ -296,7 +298,7 @@ static void *post_device_change(void *arg)
         broadcast[28 + 2 * i] = (uint8_t)change->path[i];
     int32_t msg = 0x219;
     intptr_t lparam = (intptr_t)broadcast;
-    void *args[4] = { &notify_window, &msg, &change->event, &lparam };
+    void *args[4] = { &change->window, &msg, &change->event, &lparam };
     MonoObject *exc = NULL;
     mono_runtime_invoke(mono_class_get_method_from_name(xplatui, "PostMessage", 4), NULL, args, &exc);
     mono_domain_set(mono_get_root_domain(), 0);
@@ -304,9 +306,9 @@ static void *post_device_change(void *arg)
     return NULL;
 }
 
-static void post(intptr_t event, const char *path)
+static void post(intptr_t window, int32_t domain, intptr_t event, const char *path)
 {
-    DEVICE_CHANGE change = { event, path };
+    DEVICE_CHANGE change = { window, domain, event, path };
     pthread_t thread;
     if (pthread_create(&thread, NULL, post_device_change, &change) == 0)
         pthread_join(thread, NULL);
@@ -321,7 +323,8 @@ static int listed(DEVICE_LIST *list, const char *path)
 }
 
 /* Compares the present devices every half second with the last look, or with those present at
- * a registration made since, and posts the changes. */
+ * a registration made since, and posts the changes to the window registered when they were seen:
+ * the look and a registration never overlap, so a new window gets no change from before it. */
 static void *watch_devices(void *unused)
 {
     DEVICE_LIST *before = NULL;
@@ -333,14 +336,16 @@ static void *watch_devices(void *unused)
             before = registered_devices;
             registered_devices = NULL;
         }
-        pthread_mutex_unlock(&registration);
         DEVICE_LIST *now = SetupDiGetClassDevs(NULL, NULL, NULL, 0);
+        intptr_t window = notify_window;
+        int32_t domain = notify_domain;
+        pthread_mutex_unlock(&registration);
         for (int i = 0; i < now->count; i++)
             if (!listed(before, now->paths[i]))
-                post(0x8000, now->paths[i]); /* DBT_DEVICEARRIVAL */
+                post(window, domain, 0x8000, now->paths[i]); /* DBT_DEVICEARRIVAL */
         for (int i = 0; i < before->count; i++)
             if (!listed(now, before->paths[i]))
-                post(0x8004, before->paths[i]); /* DBT_DEVICEREMOVECOMPLETE */
+                post(window, domain, 0x8004, before->paths[i]); /* DBT_DEVICEREMOVECOMPLETE */
         SetupDiDestroyDeviceInfoList(before);
         before = now;
         usleep(500000);
@@ -352,8 +357,8 @@ static void *watch_devices(void *unused)
 void *RegisterDeviceNotification(void *recipient, void *filter, int32_t flags)
 {
     static pthread_t watcher;
-    DEVICE_LIST *present = SetupDiGetClassDevs(NULL, NULL, NULL, 0);
     pthread_mutex_lock(&registration);
+    DEVICE_LIST *present = SetupDiGetClassDevs(NULL, NULL, NULL, 0);
     notify_window = (intptr_t)recipient;
     notify_domain = mono_domain_get_id(mono_domain_get());
     if (registered_devices != NULL)

@@ -180,7 +180,10 @@ namespace LCDpingbianji.Tests
                     seen.Add(box);
                     string text = Editor.Get<Label>(box, "label_wenben").Text;
                     Texts.Add(text);
-                    Editor.Press(box, Editor.Get<Button>(box, "button_ok").Visible || choose == null ? "button_ok" : choose(text));
+                    string button = Editor.Get<Button>(box, "button_ok").Visible || choose == null ? "button_ok" : choose(text);
+                    // A question that the test did not expect is answered No, so that the test
+                    // fails on the texts instead of waiting for ever.
+                    Editor.Press(box, Editor.Get<Button>(box, button).Visible ? button : "button_no");
                 }
             };
             timer.Start();

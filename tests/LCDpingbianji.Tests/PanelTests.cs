@@ -300,7 +300,7 @@ namespace LCDpingbianji.Tests
             StartPanel();
             var form = Editor.Start();
             Panel b = PlaceButton(form, new Point(69, 66), 1);
-            using (var boxes = new Boxes(text => "button_yes"))
+            using (var boxes = new Boxes(text => text.EndsWith("Try again?") ? "button_no" : "button_yes"))
             {
                 Editor.Menu(form, "contextMenuStrip_LCD_按键", b, "同步至LCDToolStripMenuItem");
                 Assert.Equal(new[] { "An item on the LCD overlaps this one. Disable that item and continue?", "Successful" }, boxes.Texts);
