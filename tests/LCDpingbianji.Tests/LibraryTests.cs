@@ -14,8 +14,16 @@ namespace LCDpingbianji.Tests
     /// the dialogs they open (Form2, dulitubiao, Icon_set, select_time, tubiaoxishu,
     /// tianjiawenben, zhilingshezhi, BEIJIANSEXUANZE).
     /// </summary>
-    public class LibraryTests
+    public class LibraryTests : IDisposable
     {
+        // The pictures and folders that a test makes lie under this one, removed after each test.
+        static readonly string temp = Path.Combine(Path.GetTempPath(), "librarytests" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(temp)) Directory.Delete(temp, true);
+        }
+
         [Fact]
         public void ButtonTemplateIsAddedWithANewIconLibraryDeletedAndTheDefaultsComeBack()
         {
@@ -386,7 +394,7 @@ namespace LCDpingbianji.Tests
 
         static string Folder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "librarytests" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(temp, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
         }
