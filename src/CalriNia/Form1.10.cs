@@ -746,12 +746,13 @@ namespace CalriNia
                         }
 
                         // For statuses 2, 3, 4 or other values, this path shows the message,
-                        // resets the bar and then falls through to the next packet instead of
-                        // returning.
+                        // resets the bar and then returns false.
                         System.Windows.Forms.Application.DoEvents();
 
                         Vlaue = toolStripProgressBar_发送进度.Minimum;
                         backgroundWorker_jingdu.RunWorkerAsync(Vlaue);
+
+                        return false;
                     }
                     else
                     {
@@ -810,10 +811,6 @@ namespace CalriNia
                     zs.ShowDialog(); zs.Dispose();
                     return false;
                 }
-
-                // Reached only after a reply with a non-1 status, so the upload continues past
-                // that packet.
-                i += 1;
             }
             System.Windows.Forms.Application.DoEvents();
             return true;
