@@ -331,8 +331,8 @@ namespace CalriNia
             {
                 FileStream fstimecontrolback = new FileStream(tempsavefloder + "\\" + new_struct_LCD_time_panel.name + "\\" + timememberpath[19], FileMode.Open);
                 Bitmap timecontrolback = new Bitmap(fstimecontrolback);
-                fstimecontrolback.Close();
                 timecontrolback = new Bitmap(timecontrolback, timecontrolsize);
+                fstimecontrolback.Close();
                 bandback = hechengtupian(bandback, timecontrolback, bandback.Size, timecontrolback.Size, new Point(wbegin, hbegin));
                 timecontrolback.Dispose();
             }
@@ -558,7 +558,10 @@ namespace CalriNia
                                 // geiwei tells the overload how many frames to send for this
                                 // member. imagebagone picks the image set used for a single-frame
                                 // member, for example 17 for the colon and 18 for the slash.
-                                if (!usbsendtupian(geiwei, i, imagebagone, tempsavefloder + "\\" + new_struct_LCD_time_panel.name, bandback, name, plcintoe, alltimes, ref inittimes))
+                                Bitmap memberback = GetPart(bandback, 0, 0, timecontrolsize.Width, timecontrolsize.Height, wbegin, hbegin);
+                                bool membersent = usbsendtupian(geiwei, i, imagebagone, tempsavefloder + "\\" + new_struct_LCD_time_panel.name, memberback, name, plcintoe, alltimes, ref inittimes);
+                                memberback.Dispose();
+                                if (!membersent)
                                 {
                                     bandback.Dispose();
                                     return false;
@@ -672,7 +675,10 @@ namespace CalriNia
                                 {
                                     // Icon i reads its image file from timememberpath[i+5], so
                                     // icons 15 to 17 map to entries 20 to 22.
-                                    if (usbsendtupiansensor(i, i + 5, tempsavefloder + "\\" + new_struct_LCD_time_panel.name, bandback, name, alltimes, ref inittimes))
+                                    Bitmap iconback = GetPart(bandback, 0, 0, timecontrolsize.Width, timecontrolsize.Height, wbegin, hbegin);
+                                    bool iconsent = usbsendtupiansensor(i, i + 5, tempsavefloder + "\\" + new_struct_LCD_time_panel.name, iconback, name, alltimes, ref inittimes);
+                                    iconback.Dispose();
+                                    if (iconsent)
                                     { continue; }
                                     else
                                     {
