@@ -278,9 +278,11 @@ namespace CalriNia
                 // The back image path is the temp folder plus the button name plus its relative
                 // image name. FileMode.Open throws if the file is missing.
                 FileStream fstream = new FileStream(tempsavefloder + "\\" + mybuttonstruct.name + mybuttonstruct.image_path_back, FileMode.Open);
-                // The stream is closed right after construction. The drawing code must therefore
-                // not need the stream later.
-                mybt.back = new Bitmap(fstream);
+                // The picture is copied into a bitmap of its own before the stream is closed, so
+                // the drawing thread does not need the stream.
+                Bitmap backimage = new Bitmap(fstream);
+                mybt.back = new Bitmap(backimage);
+                backimage.Dispose();
                 fstream.Close();
                 mybt.back_size = mybutton.Size;
                 mybt.back_location = mybutton.Location;
@@ -291,7 +293,9 @@ namespace CalriNia
                 if (File.Exists(mybt.enter_path))
                 {
                     fstream = new FileStream(mybt.enter_path, FileMode.Open);
-                    mybt.enter = new Bitmap(fstream);
+                    Bitmap enterimage = new Bitmap(fstream);
+                    mybt.enter = new Bitmap(enterimage);
+                    enterimage.Dispose();
                     fstream.Close();
                 }
                 else
