@@ -956,7 +956,6 @@ namespace CalriNia
 							//改变文件  外加粗
 							System.IO.FileStream fs = new FileStream(tempsavefloder + @"\" + struct_LCD_button1.name + struct_LCD_button1.image_path_back, FileMode.Open);
 							Bitmap backnotenter = new Bitmap(fs);
-							fs.Close();
 
 							//选中
 							btpar btPar1 = new btpar();
@@ -967,6 +966,7 @@ namespace CalriNia
 							btPar1.backc = struct_LCD_button1.backcolor;
 							btPar1.back = new Bitmap(backnotenter, struct_LCD_button1.size);
 							backnotenter.Dispose();
+							fs.Close();
 							btPar1.back_size = struct_LCD_button1.size;
 							btPar1.back_location = struct_LCD_button1.location;
 
@@ -974,7 +974,9 @@ namespace CalriNia
 							if (File.Exists(btPar1.enter_path))
 							{
 								FileStream rr = new FileStream(btPar1.enter_path, FileMode.Open);
-								btPar1.enter = new Bitmap(rr);
+								Bitmap enterfile = new Bitmap(rr);
+								btPar1.enter = new Bitmap(enterfile);
+								enterfile.Dispose();
 								rr.Close();
 							}
 							else
@@ -1014,10 +1016,10 @@ namespace CalriNia
 									//改变文件  外加粗
 									System.IO.FileStream fs = new FileStream(tempsavefloder + @"\" + struct_LCD_time1.name + struct_LCD_time1.image_path, FileMode.Open);
 									Bitmap backnotenter1 = new Bitmap(fs);
-									fs.Close();
 									// Scales the clock image to the clock's stored size before it
 									// is combined.
 									backnotenter1 = new Bitmap(backnotenter1, struct_LCD_time1.size);
+									fs.Close();
 									//画背景色框
 									if (struct_LCD_time1.backcolor.A != 0)
 									{
