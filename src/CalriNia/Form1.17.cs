@@ -124,9 +124,11 @@ namespace CalriNia
             buttonparameter.backc = copystructbutton.backcolor;        //绑定背景颜色至参数类
 
             // The background image must exist in the cache folder; FileStream with FileMode.Open
-            // throws if it is missing. The stream is closed right after the Bitmap is built.
+            // throws if it is missing. The stream is closed once the picture is copied.
             FileStream backPicstream = new FileStream(tempsavefloder + temparea+ "\\" + copystructbutton.name + copystructbutton.image_path_back, FileMode.Open);
-            buttonparameter.back = new Bitmap(backPicstream);
+            Bitmap backPic = new Bitmap(backPicstream);
+            buttonparameter.back = new Bitmap(backPic);
+            backPic.Dispose();
             backPicstream.Close();                                 //绑定按键背景图片至参数类
 
             buttonparameter.back_size = bt.Size;
@@ -138,7 +140,9 @@ namespace CalriNia
             if (File.Exists(buttonparameter.enter_path))
             {
                 FileStream enterPicstream = new FileStream(buttonparameter.enter_path, FileMode.Open);
-                buttonparameter.enter = new Bitmap(enterPicstream);
+                Bitmap enterPic = new Bitmap(enterPicstream);
+                buttonparameter.enter = new Bitmap(enterPic);
+                enterPic.Dispose();
                 enterPicstream.Close();
             }
             else
