@@ -163,7 +163,9 @@ namespace CalriNia
             // The stream is closed right after the bitmap is built, so the image file is not kept
             // locked.
             var srup = new FileStream(tempsavefloder + "\\" + temp.name + temp.image_path, FileMode.Open);
-            var bsup = new Bitmap(srup);
+            var bsfile = new Bitmap(srup);
+            var bsup = new Bitmap(bsfile);
+            bsfile.Dispose();
             srup.Close();
             // The clock image is composited over the matching slice of the old background, then
             // over the solid back color when that color is not fully transparent.
