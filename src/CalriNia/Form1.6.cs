@@ -55,9 +55,10 @@ namespace CalriNia
             if (Form1.list_beijingse.Count > 0)
             {
                 int delsucccount = 0;
+                int selcount = Form1.list_beijingse.Count;
                 // i is never incremented. The loop moves on only because every deletion rebuilds
-                // list_beijingse from the panels still holding a "cb" child, so the next selected
-                // panel lands at index 0.
+                // list_beijingse from the panels still holding a "cb" child, or a name that is no
+                // longer a panel is dropped, so the next selected panel lands at index 0.
                 for (i = 0; i < Form1.list_beijingse.Count; )
                 {
                     // Entries are looked up by control name, so a panel that is already gone is
@@ -114,7 +115,7 @@ namespace CalriNia
                                         // handled is the last one left in the list.
                                         if (i == Form1.list_beijingse.Count - 1)
                                         {
-                                            if (delsucccount == Form1.list_beijingse.Count)
+                                            if (delsucccount == selcount)
                                             {
                                                 switch (cureentlanguage)
                                                 {
@@ -310,7 +311,7 @@ namespace CalriNia
                             delsucccount++;
                             if (i == Form1.list_beijingse.Count - 1)
                             {
-                                if (delsucccount == Form1.list_beijingse.Count)
+                                if (delsucccount == selcount)
                                 {
                                     switch (cureentlanguage)
                                     {
@@ -342,6 +343,11 @@ namespace CalriNia
                             // Cancel exits the loop and leaves every selected button untouched.
                             break;
                         }
+                    }
+                    else
+                    {
+                        Form1.list_beijingse.RemoveAt(i);
+                        selcount--;
                     }
                 }
             }
