@@ -104,9 +104,8 @@ namespace CalriNia
                             {
                                 System.IO.File.Delete(tempsavefloder + @"\" + slb.name + slb.tubiaopathsecond);
                             }
-                            slb.tubiaopathsecond = slb.tubiaopath;
-                            slb.tubiaopathsecond = slb.tubiaopath;
-                            System.IO.File.Copy(tempsavefloder + @"\" + slb.name + slb.tubiaopath, tempsavefloder + @"\" + slb.name + slb.tubiaopath.Replace("LCDEDII2.", "."));
+                            slb.tubiaopathsecond = slb.tubiaopath.Replace(".", "LCDEDII2.");
+                            System.IO.File.Copy(tempsavefloder + @"\" + slb.name + slb.tubiaopath, tempsavefloder + @"\" + slb.name + slb.tubiaopathsecond, true);
                         }
                     }
                 }
