@@ -388,6 +388,7 @@ namespace CalriNia
 
                         // The button background item is disabled if any selected panel has
                         // enablebackcolor off.
+                        按键背景ToolStripMenuItem.Enabled = true;
                         for (int j = 0; j < (list_beijingse.Count); j++)
                         {
                             if (!contorl.readlcdbutton((string)list_beijingse[j]).enablebackcolor)
