@@ -348,7 +348,7 @@ namespace CalriNia
                     StreamReader sw = new StreamReader(datafilepath);
                     FileInfo f = new FileInfo(Application.ExecutablePath);
                     DateTime dt;
-                    if (DateTime.TryParse(sw.ReadLine().Trim(), out dt))
+                    if (DateTime.TryParse((sw.ReadLine() ?? "").Trim(), out dt))
                     {
                         sw.Close();
                         if (dt.ToString("yyyy-MM-dd HH:mm:ss").CompareTo(f.CreationTime.ToString("yyyy-MM-dd HH:mm:ss")) <= 0)
