@@ -827,6 +827,7 @@ namespace CalriNia
                     struct_LCD_button temp;
                     temp = contorl.readlcdbutton(name);
                     temp.location = ((Control)sender).Location;
+                    temp.size = ((Control)sender).Size;
                     // The name and record are also kept on contorl before writing.
                     contorl.name123 = name;
                     contorl.temp123 = temp;
