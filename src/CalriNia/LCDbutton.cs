@@ -906,7 +906,7 @@ namespace CalriNia
             // A three-byte array {1,2,3} is written as "1,2,3": each byte except the last followed
             // by a comma, then the last byte.
             string comsave = "";
-            if (lcdbutton.com != null && lcdbutton.com.Count() - 1 > 0)
+            if (lcdbutton.com != null && lcdbutton.com.Count() > 0)
             {
                 for (int i = 0; i < lcdbutton.com.Count() - 1; i++)
                 {
