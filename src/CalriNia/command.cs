@@ -314,8 +314,8 @@ namespace CalriNia
         public string comm()
         {
             string command = "";
-            // An address byte of 0 or a missing value is treated as unset and gives "".
-            if (address == 0 || value == null)
+            // A missing value is treated as unset and gives "".
+            if (value == null)
             {
                 return command;
             }
@@ -442,8 +442,8 @@ namespace CalriNia
             else
             {
                 // For value "1234" at address 0x0B this gives "C312|A334|C108|0BE7|C108|0BE2". The
-                // decoder reads the value back from characters 2–3 and 6–7, and the address from
-                // characters 12–13 of this layout.
+                // decoder drops the separators and reads the value back from characters 2–3 and
+                // 6–7, and the address from characters 12–13.
                 command = "C3" + value.Substring(0, 2) + "|A3" + value.Substring(2, 2) + "|C108|" + address.ToString("X2") + "E7|C108|" + address.ToString("X2") + "E2";
                 return (command);
             }
@@ -461,7 +461,7 @@ namespace CalriNia
         //构造函数
         public Color_Temperatureexplain(string name, string targetandoper)
         {
-            string copy = targetandoper.Replace("", "|"); //转换成DZHB格式
+            string copy = targetandoper.Replace("|", ""); //转换成DZHB格式
             DataRow[] rows;
             //在Dataset读取指令表信息
             rows = command.commandtable.Select(command.namefilter(name));
