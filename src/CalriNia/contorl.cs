@@ -1877,7 +1877,7 @@ namespace CalriNia
             }
             // The command bytes are stored as a comma-separated decimal list. For example, {1, 16,
             // 255} becomes "1,16,255".
-            if (lcdbutton.com != null && lcdbutton.com.Count() - 1 > 0)
+            if (lcdbutton.com != null && lcdbutton.com.Count() > 0)
             {
                 string ss = "";
                 // Every byte but the last gets a trailing comma, and the last is appended on its
@@ -2355,7 +2355,7 @@ namespace CalriNia
                     }
                 }
             }
-            if (lcdbutton.com != null && lcdbutton.com.Count() - 1 > 0)
+            if (lcdbutton.com != null && lcdbutton.com.Count() > 0)
             {
                 string ss = "";
                 for (int i = 0; i < lcdbutton.com.Count() - 1; i++)
