@@ -138,8 +138,9 @@ namespace LCDpingbianji
                 {
                     form2.Dispose();
                     // Setting DialogResult during Load closes the dialog as soon as it is shown.
-                    // The remaining setup below still runs.
+                    // The remaining setup below is skipped.
                     this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                    return;
          
                 }
                 
@@ -374,9 +375,9 @@ namespace LCDpingbianji
 
             selsectpath.text_enter_color = Colorandstruct_;
             selsectpath.text_out_color = Colorandstruct_;
-            // The scale combo lists plain decimals such as "0.35". float.Parse uses the current
-            // culture, so these strings assume a period as the decimal separator.
-            selsectpath.xishu = float.Parse(comboBox_系数.SelectedItem.ToString());
+            // The scale combo lists plain decimals such as "0.35". They are parsed with the
+            // invariant culture, so a period is always read as the decimal separator.
+            selsectpath.xishu = float.Parse(comboBox_系数.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             this.DialogResult = DialogResult.OK;
         }
         private void panel1_MouseClick(object sender, MouseEventArgs e)
@@ -480,7 +481,7 @@ namespace LCDpingbianji
                         // The path is recorded in list_pic_path before the panel is created, so
                         // the new panel's TabIndex - 3 resolves to this entry.
                         list_pic_path.Add(pathto);
-                        FileStream fs = new FileStream(pathto, FileMode.Open);
+                        FileStream fs = new FileStream(pathto, FileMode.Open, FileAccess.Read);
                         Bitmap bt = new Bitmap(fs);
                         fs.Close();
                         Panel pp = new Panel();
@@ -647,7 +648,7 @@ namespace LCDpingbianji
                     selsectpath.text_out = value.text_out;
                     selsectpath.text_enter_color = value.text_enter_color;
                     selsectpath.text_out_color = value.text_out_color;
-                    selsectpath.xishu = float.Parse(comboBox_系数.SelectedItem.ToString());
+                    selsectpath.xishu = float.Parse(comboBox_系数.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                     this.DialogResult = DialogResult.OK;
                 }
             }
@@ -695,15 +696,16 @@ namespace LCDpingbianji
             Bitmap bt1;
             for (int i = 0; i < tubiaos.Count(); i++)
             {
-                // A file only becomes an icon when a pressed image with the same name exists under
-                // LCDEDII2. Normal images without a pair are skipped and never enter
-                // list_pic_path.
-                if (System.IO.File.Exists(tubiaos[i].Replace(System.IO.Path.GetFileName(tubiaos[i]), "") + "LCDEDII2\\" + System.IO.Path.GetFileName(tubiaos[i])))
+                // A file only becomes an icon when it is an image and a pressed image with the same
+                // name exists under LCDEDII2. Other files and images without a pair are skipped and
+                // never enter list_pic_path.
+                if (System.IO.File.Exists(tubiaos[i].Replace(System.IO.Path.GetFileName(tubiaos[i]), "") + "LCDEDII2\\" + System.IO.Path.GetFileName(tubiaos[i]))
+                    && CalriNia.Form1.IsImage(tubiaos[i]) && CalriNia.Form1.IsImage(tubiaos[i].Replace(System.IO.Path.GetFileName(tubiaos[i]), "") + "LCDEDII2\\" + System.IO.Path.GetFileName(tubiaos[i])))
                 {
                     // Each bitmap is read through a stream that is closed right after decoding,
                     // the same pattern used for selectback.png.
-                    fs = new FileStream(tubiaos[i], FileMode.Open);
-                    fs1 = new FileStream(tubiaos[i].Replace(System.IO.Path.GetFileName(tubiaos[i]), "") + "LCDEDII2\\" + System.IO.Path.GetFileName(tubiaos[i]), FileMode.Open);
+                    fs = new FileStream(tubiaos[i], FileMode.Open, FileAccess.Read);
+                    fs1 = new FileStream(tubiaos[i].Replace(System.IO.Path.GetFileName(tubiaos[i]), "") + "LCDEDII2\\" + System.IO.Path.GetFileName(tubiaos[i]), FileMode.Open, FileAccess.Read);
                     bt = new Bitmap(fs);
                     fs.Close();
 
@@ -945,7 +947,7 @@ namespace LCDpingbianji
                         Colorandstruct_.index = -1;
                         selsectpath.text_enter_color = Colorandstruct_;
                         selsectpath.text_out_color = Colorandstruct_;
-                        selsectpath.xishu = float.Parse(comboBox_系数.SelectedItem.ToString());
+                        selsectpath.xishu = float.Parse(comboBox_系数.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                         this.DialogResult = DialogResult.OK;
                         return;
                     }
