@@ -175,10 +175,14 @@ namespace LCDpingbianji
                     this.selsectpath.namefirst = set.selectnameout;
                     this.selsectpath.pathfirst = set.selectpathout;
                     // The stream is closed right after decoding. A GDI+ Bitmap built from a stream
-                    // may need that stream for its whole life, so a closed stream can fail later
-                    // on some formats.
-                    FileStream stream = new FileStream(set.selectpathout, FileMode.Open);
-                    Bitmap bitmap = new Bitmap(stream);
+                    // may need that stream for its whole life, so the decoded picture is copied
+                    // into a Bitmap of its own before the stream is closed.
+                    FileStream stream = new FileStream(set.selectpathout, FileMode.Open, FileAccess.Read);
+                    Bitmap bitmap;
+                    using (Bitmap decoded = new Bitmap(stream))
+                    {
+                        bitmap = new Bitmap(decoded);
+                    }
                     stream.Close();
                     this.panel_firsticon.BackgroundImage = bitmap;
                     // A first picture also fills the pressed side while that side is still empty,
@@ -202,8 +206,12 @@ namespace LCDpingbianji
                 {
                     this.selsectpath.namesecond = set.selectnameout;
                     this.selsectpath.pathsecond = set.selectpathout;
-                    FileStream stream = new FileStream(set.selectpathout, FileMode.Open);
-                    Bitmap bitmap = new Bitmap(stream);
+                    FileStream stream = new FileStream(set.selectpathout, FileMode.Open, FileAccess.Read);
+                    Bitmap bitmap;
+                    using (Bitmap decoded = new Bitmap(stream))
+                    {
+                        bitmap = new Bitmap(decoded);
+                    }
                     stream.Close();
                     this.panel_secondicon.BackgroundImage = bitmap;
                 }
@@ -281,8 +289,12 @@ namespace LCDpingbianji
                 FileStream stream=null;
                 if (System.IO.File.Exists(this.selsectpath.pathfirst))
                 {
-                    stream = new FileStream(this.selsectpath.pathfirst, FileMode.Open);
-                    Bitmap bitmap = new Bitmap(stream);
+                    stream = new FileStream(this.selsectpath.pathfirst, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                    Bitmap bitmap;
+                    using (Bitmap decoded = new Bitmap(stream))
+                    {
+                        bitmap = new Bitmap(decoded);
+                    }
                     stream.Close();
                     this.panel_firsticon.BackgroundImage = bitmap;
                 }
@@ -292,8 +304,12 @@ namespace LCDpingbianji
                 }
                 if (System.IO.File.Exists(this.selsectpath.pathsecond))
                 {
-                    stream = new FileStream(this.selsectpath.pathsecond, FileMode.Open);
-                    Bitmap bitmap2 = new Bitmap(stream);
+                    stream = new FileStream(this.selsectpath.pathsecond, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                    Bitmap bitmap2;
+                    using (Bitmap decoded = new Bitmap(stream))
+                    {
+                        bitmap2 = new Bitmap(decoded);
+                    }
                     stream.Close();
                     this.panel_secondicon.BackgroundImage = bitmap2;
                 }
