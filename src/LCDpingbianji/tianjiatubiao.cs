@@ -197,10 +197,10 @@ namespace LCDpingbianji
             }
             // The streams are opened only after both existence and image-type checks pass, because
             // FileMode.Open throws on a missing file.
-            FileStream fs = new FileStream(textBox_未按下.Text, FileMode.Open);
+            FileStream fs = new FileStream(textBox_未按下.Text, FileMode.Open, FileAccess.Read);
             var im = new Bitmap(fs);
             fs.Close();
-            FileStream fs2 = new FileStream(textBox_按下.Text, FileMode.Open);
+            FileStream fs2 = new FileStream(textBox_按下.Text, FileMode.Open, FileAccess.Read);
             var im2 = new Bitmap(fs2);
             fs2.Close();
             FileInfo fi = new FileInfo(textBox_未按下.Text);
