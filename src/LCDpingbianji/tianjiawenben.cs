@@ -56,6 +56,7 @@ namespace LCDpingbianji
            }
            else
            {
+               checkBox_label2.Checked = str1 != str2;
                checkBox_繁体.Checked = true;
            }
 
@@ -237,12 +238,8 @@ namespace LCDpingbianji
        //尺寸改变
        private void comboBox_size_SelectedIndexChanged(object sender, EventArgs e)
        {
-           // The same flag gates storing the size, so a size change made right after a Backspace
-           // or Delete is not recorded.
-           if (change)
-           {
-               reva.label2size = (byte)comboBox_size.SelectedIndex;
-           }
+           // The size is stored on every selection change.
+           reva.label2size = (byte)comboBox_size.SelectedIndex;
        }
        //窗体语言  
        private void tianjiawenben_Load(object sender, EventArgs e)
