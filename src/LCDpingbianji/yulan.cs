@@ -53,6 +53,7 @@ namespace LCDpingbianji
         string firstpath = "";
         TreeNode selecttreenode;
         bool SHOWListViewShow = true;
+        bool listShowsPreviews = false;
         List<Image> imagelist_yulan = new List<Image>();
         /// <summary>
         /// This is static, so the picked path outlives the dialog and is read through OutPath after
@@ -291,6 +292,7 @@ namespace LCDpingbianji
                 {
                     if (tnode.Nodes[i].Text == path[0])
                     {
+                        TreeViewShow(tnode.Nodes[i]);
                         temptreen = LoadPath(tnode.Nodes[i], loadpath);
                         break;
                     }
@@ -457,6 +459,7 @@ namespace LCDpingbianji
         //在ListView中显示目录下的dat文件及其预览图
         private void ListViewShow(TreeNode NodeDir)
         {
+            listShowsPreviews = true;
             int count = 0;//统计文件总数
            
 
@@ -479,7 +482,11 @@ namespace LCDpingbianji
                     // are left out of both the list and the count.
                     MemoryStream stream = Packer.Unpackyulan(xulie);
                     if (stream == null) continue;//头数据不对
-                    Bitmap image = new Bitmap(stream);
+                    Bitmap image;
+                    using (Bitmap decoded = new Bitmap(stream))
+                    {
+                        image = new Bitmap(decoded);
+                    }
                     stream.Dispose();
                     FileInfo fileInfo = new FileInfo(xulie);
                     ListViewItem item = new ListViewItem(xulie.Substring(xulie.LastIndexOfAny(new[] { '\\', '/' }) + 1));
@@ -512,6 +519,7 @@ namespace LCDpingbianji
         //在ListView中显示目录(文件夹&&文件)
         public void ListViewShow( string DirFileName)
         {
+            listShowsPreviews = false;
             int count = 0;//统计文件总数
            
             //创建列名
@@ -594,7 +602,7 @@ namespace LCDpingbianji
                 // becomes "C:\a\b", and cutting after the last backslash gives "C:\a\". For "C:\"
                 // the result is "C", which has no backslash, so it falls to the "My Computer"
                 // branch.
-                this.currentPath = this.currentPath.Substring(0, this.currentPath.Length - 2);//去除当前目录后，再去除父目录
+                this.currentPath = this.currentPath.Substring(0, Math.Max(0, this.currentPath.Length - 2));//去除当前目录后，再去除父目录
 
                 if (this.currentPath.LastIndexOf('\\') > 0)//不为磁盘根目录
                 {
@@ -633,7 +641,9 @@ namespace LCDpingbianji
             // This runs before the TreeView changes its own selection. It records the clicked
             // node, so the AfterSelect check lets the selection through. A click also toggles
             // expansion, because plus/minus glyphs are turned off.
-            selecttreenode = this.treeView.GetNodeAt(e.X, e.Y);
+            TreeNode clickednode = this.treeView.GetNodeAt(e.X, e.Y);
+            if (clickednode == null) return;
+            selecttreenode = clickednode;
             if (sender as TreeView != null)
             {
                 if (this.treeView.SelectedNode != selecttreenode)
@@ -666,7 +676,7 @@ namespace LCDpingbianji
             {
                 // The item's index is checked against the preview list before it is read, so an
                 // item without a stored preview is ignored.
-                if(listView1.SelectedItems[0].ImageIndex>imagelist_yulan.Count)
+                if(!listShowsPreviews || listView1.SelectedItems[0].ImageIndex>=imagelist_yulan.Count)
                 {
                     return;
                 }
