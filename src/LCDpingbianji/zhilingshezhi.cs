@@ -18,6 +18,10 @@ namespace LCDpingbianji
         /// </summary>
         bool isSelected = false;    // //可设置超时为0的指令，但在下拉菜单中不选择任何指令。设置为true时为选择了null.
         /// <summary>
+        /// COM B index held when its list was opened, compared on close to tell a real change.
+        /// </summary>
+        int comBIndexBeforeDrop = -1;
+        /// <summary>
         /// Fills the dialog from an existing 15-byte record. Layout: [0] target kind (0 all, 1
         /// group, 2 address), [1..4] group or address index, [5] COM A index, [6..9] operand A,
         /// [10] COM B index or 255 for none, [11..14] operand B. Multi-byte fields are big-endian.
@@ -191,7 +195,7 @@ namespace LCDpingbianji
         byte[] recom = new byte[15];
         /// <summary>
         /// Sets up the operand B panel for the chosen second command. Only indices 1, 3 and 8 take
-        /// a value. Any index outside 0..13, including -1, disables the target panel too.
+        /// a value. Any index outside 0..13, including -1, leaves the target panel enabled only if COM A is chosen.
         /// </summary>
         private void comboBox_COMB_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -304,7 +308,7 @@ namespace LCDpingbianji
                     break;
                 default :
                     panel_操作码B.Enabled = false;
-                    panel_目标A.Enabled = false;
+                    panel_目标A.Enabled = comboBox_COMA.SelectedIndex >= 0;
                     // Clears the displayed text when there is no selection, for example during the
                     // drop-down item swap.
                     comboBox_COMB.Text = "";
@@ -968,6 +972,7 @@ namespace LCDpingbianji
             // current item is kept by moving its index up by one, and -1 becomes the blank item.
             comboBox_COMB.SelectedIndexChanged -= new EventHandler(comboBox_COMB_SelectedIndexChanged);
             int index = comboBox_COMB.SelectedIndex;
+            comBIndexBeforeDrop = index;
             comboBox_COMB.Items.Insert(0, "");
             comboBox_COMB.SelectedIndex = index + 1;
             comboBox_COMB.SelectedIndexChanged += new EventHandler(comboBox_COMB_SelectedIndexChanged);
@@ -978,11 +983,15 @@ namespace LCDpingbianji
             // Undoes the insertion made on drop-down. Picking the blank item gives index 0, which
             // becomes -1 (no command), and any other item moves back down by one. The selection
             // has to be cleared before RemoveAt(0), because removing the selected item would
-            // otherwise change the selection. Both assignments fire the index handler.
+            // otherwise change the selection. The index handler runs only if the selection changed.
             int index = comboBox_COMB.SelectedIndex;
+            comboBox_COMB.SelectedIndexChanged -= new EventHandler(comboBox_COMB_SelectedIndexChanged);
             comboBox_COMB.SelectedIndex = -1;
             comboBox_COMB.Items.RemoveAt(0);
             comboBox_COMB.SelectedIndex = index - 1;
+            comboBox_COMB.SelectedIndexChanged += new EventHandler(comboBox_COMB_SelectedIndexChanged);
+            if (index - 1 != comBIndexBeforeDrop)
+                comboBox_COMB_SelectedIndexChanged(comboBox_COMB, EventArgs.Empty);
         }
     }
 }
