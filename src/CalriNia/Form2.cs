@@ -261,9 +261,9 @@ namespace CalriNia
             temp.size = Form1.picbottonsize;
             temp.select = false;
             temp.button2 = false;
-            // The scale is read from the combo text, so it must parse as a float under the current
-            // culture.
-            temp.xishu = float.Parse(comboBox_系数.SelectedItem.ToString());
+            // The scale is read from the combo text with the invariant culture, so a period is always
+            // the decimal separator.
+            temp.xishu = float.Parse(comboBox_系数.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             if (!string.IsNullOrWhiteSpace(textBox_tubiaopath.Text))
             {
 
@@ -357,7 +357,7 @@ namespace CalriNia
 
             // The icon dialog starts with the current scale, a black colour with index -1 for both
             // captions, and empty texts and paths.
-            dulitubiao tubiaoform = new dulitubiao(float.Parse(comboBox_系数.SelectedItem.ToString()), defaultcolor, defaultcolor, "", "", "", "", "", "", null, null);
+            dulitubiao tubiaoform = new dulitubiao(float.Parse(comboBox_系数.SelectedItem.ToString(), System.Globalization.CultureInfo.InvariantCulture), defaultcolor, defaultcolor, "", "", "", "", "", "", null, null);
             if (tubiaoform.ShowDialog() == DialogResult.OK)
             {
                 dulitubiao.revalue result = tubiaoform.returnselsectpath();
