@@ -189,6 +189,31 @@ namespace LCDpingbianji.Tests
         }
 
         [Fact]
+        public void DeletingSeveralSelectedButtonsSaysSuccessfulOnce()
+        {
+            Editor.Fresh();
+            var form = Editor.Start();
+            Panel lcd = Lcd(form);
+            Control template = Template(form, "panel_按键2", 0);
+            Editor.Drop(form, template, new Point(0, 0));
+            Editor.Drop(form, template, new Point(69, 0));
+            Editor.Drop(form, template, new Point(138, 0));
+            Control b1 = lcd.Controls["lcdbutton1"], b2 = lcd.Controls["lcdbutton2"], b3 = lcd.Controls["lcdbutton3"];
+            Editor.Call(form, "CANCEL_SELECT", lcd, EventArgs.Empty);
+            Frame(form, b1, Rectangle.Union(b1.RectangleToScreen(b1.ClientRectangle), b2.RectangleToScreen(b2.ClientRectangle)));
+            Assert.Equal(new[] { "lcdbutton1", "lcdbutton2" }, Selected(form));
+            using (var boxes = new Boxes(text => "button_no"))
+            {
+                Editor.Menu(form, "contextMenuStrip_LCD_按键", b1, "toolStripMenuItem1");
+                Assert.Equal(new[] { " Remove buttons of LCD?", "Successful!" }, boxes.Texts);
+            }
+            Assert.Equal(1, contorl.countlcdbutton());
+            Assert.Equal("lcdbutton1", b3.Name);
+            Assert.Equal(new Point(138, 0), contorl.readlcdbutton("lcdbutton1").location);
+            Editor.Stop(form);
+        }
+
+        [Fact]
         public void ClockMenuSetsItsColourTakesTheDefaultTemplateBackAndChecksOverlap()
         {
             Editor.Fresh();

@@ -270,6 +270,12 @@ namespace LCDpingbianji.Tests
                 Editor.Get<RadioButton>(d, "radioButton_GroupA").Checked = true;
                 Editor.Get<ComboBox>(d, "comboBox_groupa").SelectedIndex = 2;
                 Editor.Get<ComboBox>(d, "comboBox_操作码A").SelectedItem = "050";
+                // COM B gets its value, then its list is opened and closed with no new choice.
+                ComboBox comB = Editor.Get<ComboBox>(d, "comboBox_COMB");
+                comB.SelectedItem = "INTENSITY";
+                Editor.Get<ComboBox>(d, "comboBox_操作码B").SelectedItem = "050";
+                Editor.Call(d, "comboBox_COMB_DropDown", comB, EventArgs.Empty);
+                Editor.Call(d, "comboBox_COMB_DropDownClosed", comB, EventArgs.Empty);
                 Editor.Press(d, "button_确定");
             });
             Editor.Menu(form, "contextMenuStrip_LCD_按键", button, "指令ToolStripMenuItem1");
@@ -305,7 +311,7 @@ namespace LCDpingbianji.Tests
             Assert.True(File.Exists("/tempsave/" + button.Name + "/onoff.png"));
             Assert.Equal(0.5f, stored.xishu);
             Assert.Equal("Lamp", stored.text);
-            Assert.Equal(new byte[] { 1, 0, 0, 0, 2, 3, 0, 0, 0, 7, 255, 0, 0, 0, 0 }, stored.com);
+            Assert.Equal(new byte[] { 1, 0, 0, 0, 2, 3, 0, 0, 0, 7, 3, 0, 0, 0, 7 }, stored.com);
             Form1.struct_LCD_button coloured = contorl.readlcdbutton(editable.Name);
             Assert.Equal(Color.FromArgb(191, 0, 0, 255).ToArgb(), coloured.backcolor.ToArgb());
             Assert.Equal("editor", coloured.backcolorpath);

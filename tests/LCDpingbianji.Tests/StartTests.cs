@@ -27,6 +27,11 @@ namespace LCDpingbianji.Tests
                 Assert.Equal("not found", Editor.Get<ToolStripItem>(form, "toolStripStatusLabel_连接状态").Text);
                 Editor.Stop(form);
             }
+
+            // An empty marker file, as an interrupted write leaves it, seeds the data again.
+            File.WriteAllText("/CalriNia/data.txt", "");
+            Editor.Stop(Editor.Start());
+            Assert.NotEmpty(File.ReadAllText("/CalriNia/data.txt").Trim());
         }
 
         [Fact]
