@@ -270,8 +270,8 @@ namespace CalriNia {
     /// </summary>
     private void 添加ToolStripMenuItem_Click(object sender, EventArgs e) {
       string name = picbuttonname + (panel_按键.Controls.Count + panel_按键2.Controls.Count + 1).ToString();
-      Form2 form2 = new Form2(name);
-      if (form2.ShowDialog() == DialogResult.OK)
+      AddButtonTemplate addButtonTemplate = new AddButtonTemplate(name);
+      if (addButtonTemplate.ShowDialog() == DialogResult.OK)
         addpicbutton(name);
     }
     /// <summary>

@@ -30,7 +30,7 @@ namespace CalriNia
 
         /// <summary>
         /// Folder name only, with a leading backslash so it can be appended straight onto a base
-        /// path; Form2 builds its button library folder from it.
+        /// path; AddButtonTemplate builds its button library folder from it.
         /// </summary>
         public static string datapath = "\\CalriNia";
         /// <summary>
@@ -254,8 +254,8 @@ namespace CalriNia
         }
 
         /// <summary>
-        /// A picture button in the library as Form2 writes it. image_path is the copied file whose
-        /// name also encodes the icon, captions and scale.
+        /// A picture button in the library as AddButtonTemplate writes it. image_path is the copied
+        /// file whose name also encodes the icon, captions and scale.
         /// </summary>
         public struct struct_pic_button
         {
@@ -440,7 +440,7 @@ namespace CalriNia
         public static bool needsavexml = false;
 
         /// <summary>
-        /// Size given to every new library button; Form2 copies this value into
+        /// Size given to every new library button; AddButtonTemplate copies this value into
         /// struct_pic_button.size.
         /// </summary>
         public static Size picbottonsize = new Size(62, 48);

@@ -540,13 +540,13 @@ namespace CalriNia
         /// </summary>
         private void lCD分辨率ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form5 f5 = new Form5(panel_LCD.Size);
-            if (f5.ShowDialog() == DialogResult.OK)
+            ResolutionSetting resolutionSetting = new ResolutionSetting(panel_LCD.Size);
+            if (resolutionSetting.ShowDialog() == DialogResult.OK)
             {
                 // staticpanel_LCDSize is kept in step with panel_LCD.Size, so code that reads the
                 // static field sees the new resolution.
-                staticpanel_LCDSize = f5.WandH;
-                panel_LCD.Size = f5.WandH;
+                staticpanel_LCDSize = resolutionSetting.WandH;
+                panel_LCD.Size = resolutionSetting.WandH;
                 lcdfenbianlv();
             }
 
@@ -558,16 +558,16 @@ namespace CalriNia
         }
 
         /// <summary>
-        /// This does the same as the LCD resolution menu item: both open Form5 with the current
-        /// size.
+        /// This does the same as the LCD resolution menu item: both open ResolutionSetting with the
+        /// current size.
         /// </summary>
         private void 分辨率ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form5 f5 = new Form5(panel_LCD.Size);
-            if (f5.ShowDialog() == DialogResult.OK)
+            ResolutionSetting resolutionSetting = new ResolutionSetting(panel_LCD.Size);
+            if (resolutionSetting.ShowDialog() == DialogResult.OK)
             {
-                staticpanel_LCDSize = f5.WandH;
-                panel_LCD.Size = f5.WandH;
+                staticpanel_LCDSize = resolutionSetting.WandH;
+                panel_LCD.Size = resolutionSetting.WandH;
                 lcdfenbianlv();
             }
         }
@@ -912,9 +912,9 @@ namespace CalriNia
         }
         private void 发送接口ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Form6 is shown modally, so the editor stays blocked until it is closed.
-            Form6 new1 = new Form6();
-            new1.ShowDialog();
+            // PortSetting is shown modally, so the editor stays blocked until it is closed.
+            PortSetting portSetting = new PortSetting();
+            portSetting.ShowDialog();
 
         }
     }

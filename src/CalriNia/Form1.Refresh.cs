@@ -469,9 +469,9 @@ namespace CalriNia
 
             contorl.deleteallpicbutton();
             list_pic_button.Clear();
-            if (Directory.Exists(Form2.anjianpath))
-                Directory.Delete(Form2.anjianpath, true);
-            Directory.CreateDirectory(Form2.anjianpath);
+            if (Directory.Exists(AddButtonTemplate.anjianpath))
+                Directory.Delete(AddButtonTemplate.anjianpath, true);
+            Directory.CreateDirectory(AddButtonTemplate.anjianpath);
 
             morenpicbutton();
             refreshpicbutton();

@@ -551,7 +551,7 @@ namespace CalriNia
             int count = contorl.countpicbutton();
             struct_pic_button picbutton;
 
-            string path = Form2.anjianpath;
+            string path = AddButtonTemplate.anjianpath;
             string[] filearr = Directory.GetFiles(path, "*.*", SearchOption.TopDirectoryOnly);
             string[] savefilearr = new string[count];
             int i;

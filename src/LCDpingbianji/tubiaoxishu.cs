@@ -7,8 +7,8 @@ using CalriNia;
 namespace LCDpingbianji
 {
     /// <summary>
-    /// Picks a button's icon scale from the same list as Form2 and dulitubiao, 0.3 to 1.0 in
-    /// steps of 0.05.
+    /// Picks a button's icon scale from the same list as AddButtonTemplate and dulitubiao, 0.3 to
+    /// 1.0 in steps of 0.05.
     /// </summary>
     public class tubiaoxishu : Form
     {

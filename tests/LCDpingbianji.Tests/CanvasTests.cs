@@ -293,10 +293,10 @@ namespace LCDpingbianji.Tests
             Assert.Equal("", contorl.readlcdback());
             Assert.Equal(Color.White.ToArgb(), Pixel(lcd, 200, 300));
 
-            Editor.Answer<Form5>(d => Resolution(d, 480, 272));
+            Editor.Answer<ResolutionSetting>(d => Resolution(d, 480, 272));
             Editor.Menu(form, "contextMenuStrip_LCD", lcd, "分辨率ToolStripMenuItem");
             Assert.Equal(new Size(480, 272), lcd.Size);
-            Editor.Answer<Form5>(d => Resolution(d, 320, 480));
+            Editor.Answer<ResolutionSetting>(d => Resolution(d, 320, 480));
             Editor.Click(form, "lCD分辨率ToolStripMenuItem");
             Assert.Equal(new Size(320, 480), lcd.Size);
             Editor.Stop(form);
@@ -598,7 +598,7 @@ namespace LCDpingbianji.Tests
             Editor.Pump(50);
         }
 
-        static void Resolution(Form5 dialog, int width, int height)
+        static void Resolution(ResolutionSetting dialog, int width, int height)
         {
             Editor.Get<NumericUpDown>(dialog, "numericUpDown_width").Value = width;
             Editor.Get<NumericUpDown>(dialog, "numericUpDown_height").Value = height;

@@ -11,7 +11,7 @@ namespace LCDpingbianji.Tests
 {
     /// <summary>
     /// The button and clock template libraries, and the menu of a button placed on the LCD, with
-    /// the dialogs they open (Form2, dulitubiao, Icon_set, select_time, tubiaoxishu,
+    /// the dialogs they open (AddButtonTemplate, dulitubiao, Icon_set, select_time, tubiaoxishu,
     /// tianjiawenben, zhilingshezhi, BEIJIANSEXUANZE).
     /// </summary>
     public class LibraryTests : IDisposable
@@ -36,7 +36,7 @@ namespace LCDpingbianji.Tests
 
             // Add: the image from the file dialog, then "..." for the icon, whose picker makes
             // the library "Mine" and adds an icon to it.
-            AnswerFileDialog(image, () => Editor.Answer<Form2>(f =>
+            AnswerFileDialog(image, () => Editor.Answer<AddButtonTemplate>(f =>
             {
                 Editor.Press(f, "button_tubiaoshow");
                 Editor.Press(f, "button_新增按键_确定");
@@ -100,7 +100,7 @@ namespace LCDpingbianji.Tests
             Control library = Editor.Get<Control>(form, "panel_按键");
             string message = null;
 
-            AnswerFileDialog(Picture("my_pic.png", Color.Red, 60, 60), () => Editor.Answer<Form2>(f =>
+            AnswerFileDialog(Picture("my_pic.png", Color.Red, 60, 60), () => Editor.Answer<AddButtonTemplate>(f =>
             {
                 Editor.Answer<LCDpingbianji.selfmessagebox>(m => { message = Text(m); Editor.Press(m, "button_ok"); });
                 Editor.Press(f, "button_新增按键_确定");
@@ -111,9 +111,9 @@ namespace LCDpingbianji.Tests
             Assert.Equal(3, library.Controls.Count);
 
             string image = Picture("blue.png", Color.Blue, 60, 60);
-            AnswerFileDialog(image, () => Editor.Answer<Form2>(f => Editor.Press(f, "button_新增按键_确定")));
+            AnswerFileDialog(image, () => Editor.Answer<AddButtonTemplate>(f => Editor.Press(f, "button_新增按键_确定")));
             Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls[0], "添加ToolStripMenuItem");
-            AnswerFileDialog(image, () => Editor.Answer<Form2>(f =>
+            AnswerFileDialog(image, () => Editor.Answer<AddButtonTemplate>(f =>
             {
                 Editor.Answer<LCDpingbianji.selfmessagebox>(m => { message = Text(m); Editor.Press(m, "button_ok"); });
                 Editor.Press(f, "button_新增按键_确定");

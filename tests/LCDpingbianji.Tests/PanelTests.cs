@@ -386,7 +386,7 @@ namespace LCDpingbianji.Tests
 
         static void SetPort(Form1 form, string vendor, string product)
         {
-            Editor.Answer<Form6>(d =>
+            Editor.Answer<PortSetting>(d =>
             {
                 Editor.Get<TextBox>(d, "textBox_vendor").Text = vendor;
                 Editor.Get<TextBox>(d, "textBox_product").Text = product;

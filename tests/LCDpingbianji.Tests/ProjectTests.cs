@@ -198,7 +198,7 @@ namespace LCDpingbianji.Tests
         {
             Editor.Fresh();
             var form = Editor.Start();
-            Editor.Answer<Form5>(d =>
+            Editor.Answer<ResolutionSetting>(d =>
             {
                 Editor.Get<NumericUpDown>(d, "numericUpDown_width").Value = 300;
                 Editor.Press(d, "button_OK");

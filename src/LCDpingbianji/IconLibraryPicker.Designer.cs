@@ -1,6 +1,6 @@
 namespace LCDpingbianji
 {
-    partial class Form8
+    partial class IconLibraryPicker
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -16,7 +16,7 @@ namespace LCDpingbianji
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form8));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IconLibraryPicker));
             this.flowLayoutPanel_tubiao = new System.Windows.Forms.FlowLayoutPanel();
             this.panel_删除 = new System.Windows.Forms.Panel();
             this.label3 = new System.Windows.Forms.Label();
@@ -201,7 +201,7 @@ namespace LCDpingbianji
             this.button_xinjian2.UseVisualStyleBackColor = true;
             this.button_xinjian2.Click += new System.EventHandler(this.button_xinjian2_Click);
             // 
-            // Form8
+            // IconLibraryPicker
             // 
             this.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -221,13 +221,13 @@ namespace LCDpingbianji
             this.MaximumSize = new System.Drawing.Size(684, 435);
             this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(684, 435);
-            this.Name = "Form8";
+            this.Name = "IconLibraryPicker";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "选择图标";
-            this.Activated += new System.EventHandler(this.Form8_Activated);
-            this.Load += new System.EventHandler(this.Form8_Load);
-            this.Enter += new System.EventHandler(this.Form8_Enter);
-            this.Leave += new System.EventHandler(this.Form8_Leave);
+            this.Activated += new System.EventHandler(this.IconLibraryPicker_Activated);
+            this.Load += new System.EventHandler(this.IconLibraryPicker_Load);
+            this.Enter += new System.EventHandler(this.IconLibraryPicker_Enter);
+            this.Leave += new System.EventHandler(this.IconLibraryPicker_Leave);
             this.flowLayoutPanel_tubiao.ResumeLayout(false);
             this.panel_删除.ResumeLayout(false);
             this.panel_删除.PerformLayout();

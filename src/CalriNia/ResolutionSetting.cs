@@ -7,7 +7,7 @@ namespace CalriNia
     /// <summary>
     /// LCD resolution dialog: width and height of the panel in pixels.
     /// </summary>
-    public class Form5 : Form
+    public class ResolutionSetting : Form
     {
         /// <summary>
         /// The size entered; callers read it only after OK.
@@ -24,7 +24,7 @@ namespace CalriNia
         /// <summary>
         /// The boxes start at the current size.
         /// </summary>
-        public Form5(Size current)
+        public ResolutionSetting(Size current)
         {
             InitializeComponent();
             WandH = current;
@@ -32,7 +32,7 @@ namespace CalriNia
             numericUpDown_height.Value = current.Height;
         }
 
-        private void Form5_Load(object sender, EventArgs e)
+        private void ResolutionSetting_Load(object sender, EventArgs e)
         {
             switch (contorl.readlanguage())
             {
@@ -151,7 +151,7 @@ namespace CalriNia
             this.button_Cancel.UseVisualStyleBackColor = true;
             this.button_Cancel.Click += new System.EventHandler(this.button_Cancel_Click);
             // 
-            // Form5
+            // ResolutionSetting
             // 
             this.AcceptButton = this.button_OK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -167,10 +167,10 @@ namespace CalriNia
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form5";
+            this.Name = "ResolutionSetting";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Resolution";
-            this.Load += new System.EventHandler(this.Form5_Load);
+            this.Load += new System.EventHandler(this.ResolutionSetting_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_width)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_height)).EndInit();
             this.ResumeLayout(false);

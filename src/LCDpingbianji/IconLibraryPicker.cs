@@ -8,7 +8,7 @@ using System.IO;
 
 namespace LCDpingbianji
 {
-    public partial class Form8 : Form
+    public partial class IconLibraryPicker : Form
     {
         /// <summary>
         /// Result returned to the caller. It holds either an image icon (path and name of the
@@ -38,7 +38,7 @@ namespace LCDpingbianji
         private ArrayList list_pic_path;
         private String tubiaopath = CalriNia.Form1.datapath + "\\tubiao";
         private Bitmap bt;
-        public Form8(float xishu_, BEIJIANSEXUANZE.Colorandstruct text_enter_color_, BEIJIANSEXUANZE.Colorandstruct text_out_color_, String text_enter_, String text_out_, String tubiaoname, String tubiaopath)
+        public IconLibraryPicker(float xishu_, BEIJIANSEXUANZE.Colorandstruct text_enter_color_, BEIJIANSEXUANZE.Colorandstruct text_out_color_, String text_enter_, String text_out_, String tubiaoname, String tubiaopath)
         {
             InitializeComponent();
             
@@ -81,7 +81,7 @@ namespace LCDpingbianji
                 ( sender as ComboBox ).Text = strComB;
             }
         }
-        private void Form8_Load(object sender, EventArgs e)
+        private void IconLibraryPicker_Load(object sender, EventArgs e)
         {
             int languageset = CalriNia.contorl.readlanguage();
             changelanguage(languageset);
@@ -991,18 +991,18 @@ namespace LCDpingbianji
             }
         }
 
-        private void Form8_Activated(object sender, EventArgs e)
+        private void IconLibraryPicker_Activated(object sender, EventArgs e)
         {
 
         }
 
-        private void Form8_Enter(object sender, EventArgs e)
+        private void IconLibraryPicker_Enter(object sender, EventArgs e)
         {
            
 
         }
 
-        private void Form8_Leave(object sender, EventArgs e)
+        private void IconLibraryPicker_Leave(object sender, EventArgs e)
         {
          
             

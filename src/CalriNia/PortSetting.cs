@@ -7,7 +7,7 @@ namespace CalriNia
     /// <summary>
     /// Send-interface settings: the USB vendor and product ID, in hex, that FindTheHid looks for.
     /// </summary>
-    public class Form6 : Form
+    public class PortSetting : Form
     {
         private Label label_vendor;
         private Label label_product;
@@ -21,14 +21,14 @@ namespace CalriNia
         /// The boxes start at the IDs in use. Before the first search the texts are still empty,
         /// and the defaults that GetVendorAndProductIDsFromTextBoxes falls back to are shown.
         /// </summary>
-        public Form6()
+        public PortSetting()
         {
             InitializeComponent();
             textBox_vendor.Text = string.IsNullOrEmpty(Form1.txtVendorIDText) ? "04CC" : Form1.txtVendorIDText;
             textBox_product.Text = string.IsNullOrEmpty(Form1.txtProductIDText) ? "0802" : Form1.txtProductIDText;
         }
 
-        private void Form6_Load(object sender, EventArgs e)
+        private void PortSetting_Load(object sender, EventArgs e)
         {
             switch (contorl.readlanguage())
             {
@@ -155,7 +155,7 @@ namespace CalriNia
             this.button_Cancel.UseVisualStyleBackColor = true;
             this.button_Cancel.Click += new System.EventHandler(this.button_Cancel_Click);
             // 
-            // Form6
+            // PortSetting
             // 
             this.AcceptButton = this.button_OK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -171,10 +171,10 @@ namespace CalriNia
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form6";
+            this.Name = "PortSetting";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Port";
-            this.Load += new System.EventHandler(this.Form6_Load);
+            this.Load += new System.EventHandler(this.PortSetting_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

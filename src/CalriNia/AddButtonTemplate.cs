@@ -14,7 +14,7 @@ namespace CalriNia
     /// Dialog that adds one picture button to the library: it copies the chosen image into
     /// anjianpath and records the button through contorl.writepicbutton.
     /// </summary>
-    public class Form2 : System.Windows.Forms.Form
+    public class AddButtonTemplate : System.Windows.Forms.Form
     {
 
         
@@ -36,7 +36,7 @@ namespace CalriNia
         /// <summary>
         /// bname becomes the name of the saved button.
         /// </summary>
-        public Form2(string bname)
+        public AddButtonTemplate(string bname)
         {
             InitializeComponent();
            
@@ -110,7 +110,7 @@ namespace CalriNia
         #endregion
 
         //窗口打开时执行添加按键
-        private void Form2_Load(object sender, EventArgs e)
+        private void AddButtonTemplate_Load(object sender, EventArgs e)
         {
             // The default scale must be a string exactly as it appears in the list, otherwise it
             // will not match an item.
@@ -293,14 +293,14 @@ namespace CalriNia
             }
 
 
-            if (!Directory.Exists(Form2.anjianpath))          //添加名path
+            if (!Directory.Exists(AddButtonTemplate.anjianpath))          //添加名path
             {
-                Directory.CreateDirectory(Form2.anjianpath);
+                Directory.CreateDirectory(AddButtonTemplate.anjianpath);
             }
             // Example: image pic.png, icon ic.png, captions ON and OFF, and scale 0.7 give
             // anjian\pic.png_ic.png_ON_OFF_0.7. With no icon chosen this yields two underscores in
             // a row.
-            temp.image_path = Form2.anjianpath + "\\" + textBox__新增按键_地址.Text.Split('\\', '/')[textBox__新增按键_地址.Text.Split('\\', '/').Count() - 1] + "_" + bottonname
+            temp.image_path = AddButtonTemplate.anjianpath + "\\" + textBox__新增按键_地址.Text.Split('\\', '/')[textBox__新增按键_地址.Text.Split('\\', '/').Count() - 1] + "_" + bottonname
             + "_" + temp.text_enter + "_" + temp.text_out + "_" + temp.xishu;
             // Same fields give the same name, so a second copy is refused instead of being
             // overwritten. File.Copy below is also called with overwrite set to false.
@@ -389,7 +389,7 @@ namespace CalriNia
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form2));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddButtonTemplate));
             this.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.textBox__新增按键_地址 = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
@@ -536,7 +536,7 @@ namespace CalriNia
             this.label3.TabIndex = 19;
             this.label3.Text = "默认图标2：";
             // 
-            // Form2
+            // AddButtonTemplate
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -556,10 +556,10 @@ namespace CalriNia
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form2";
+            this.Name = "AddButtonTemplate";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "添加...";
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.AddButtonTemplate_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 
