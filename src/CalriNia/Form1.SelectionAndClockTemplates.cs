@@ -293,7 +293,7 @@ namespace CalriNia
                 if (icontolabeltextsizeheight > 0)
                     labeltextlocheight = back_size.Height;
                 else
-                    labeltextlocheight = back_size.Height; ;
+                    labeltextlocheight = back_size.Height;
             }
             else if ((back_size.Width < temp.Width) && back_size.Height >= temp.Height)
             {

@@ -660,25 +660,25 @@ namespace LCDpingbianji
             switch (CalriNia.Form1.cureentlanguage)
             {
                 case 1:
-                    str5646 = "删除“" + comboBox_selectcolor.SelectedItem.ToString() + "”"; ;
+                    str5646 = "删除“" + comboBox_selectcolor.SelectedItem.ToString() + "”";
                     str56746 = "删除提示";
 
                     break;
 
                 case 2:
-                    str5646 = "刪除“" + comboBox_selectcolor.SelectedItem.ToString() + "”"; ;
+                    str5646 = "刪除“" + comboBox_selectcolor.SelectedItem.ToString() + "”";
                     str56746 = "刪除提示";
 
                     break;
 
                 case 0:
-                    str5646 = "Delete“" + comboBox_selectcolor.SelectedItem.ToString() + "”"; ;
+                    str5646 = "Delete“" + comboBox_selectcolor.SelectedItem.ToString() + "”";
                     str56746 = "Sure to delete";
 
                     break;
 
                 default:
-                    str5646 = "Delete“" + comboBox_selectcolor.SelectedItem.ToString() + "”"; ;
+                    str5646 = "Delete“" + comboBox_selectcolor.SelectedItem.ToString() + "”";
                     str56746 = "Sure to delete";
 
                     break;

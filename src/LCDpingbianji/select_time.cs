@@ -59,7 +59,7 @@ namespace LCDpingbianji
                     // the Bitmap constructor leaves the file open.
                     FileStream picture = new FileStream(defaultimage_path, FileMode.Open);
                     timelistbox.BackgroundImageLayout = ImageLayout.Stretch;
-                    using (Bitmap source = new Bitmap(picture)) timelistbox.BackgroundImage = (Image)new Bitmap(source);
+                    using (Bitmap source = new Bitmap(picture)) timelistbox.BackgroundImage = new Bitmap(source);
                     picture.Close();
                     timelistbox.Click += select_Click;
                     Label timelistlabel = new Label();

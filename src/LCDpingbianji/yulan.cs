@@ -541,7 +541,7 @@ namespace LCDpingbianji
                     item.SubItems.Add(fileInfo.LastWriteTime.ToString());
                     // These icons are indexes into the shell's system image list, which
                     // ListViewSysImages attaches to the list view.
-                    item.ImageIndex = FileIconIndex(xulie); ;
+                    item.ImageIndex = FileIconIndex(xulie);
                     item.Tag = xulie;
                     listView1.Items.Add(item);
                     count++;

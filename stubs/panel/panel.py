@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""A stand-in for the LCD panel, for running the editor on Linux (device-protocol.md).
+"""A stand-in for the LCD panel, for running the editor on Linux.
 
 It opens a pty in raw mode and links its slave into the device folder ($LCDHID_DIR, default
 /tmp/lcdhid) as hid#vid_04cc&pid_0802#panel, where the Windows DLL stand-in (stubs/win32)
@@ -8,7 +8,7 @@ reassembles each frame, checks it and answers it with one reply frame, split int
 input reports, each written with one write. What the editor uploads (locations and sizes,
 images, enable flags, commands, clock data, password) is kept in a JSON file, rewritten after
 every change, so it can be read back by the editor and checked by tests. Like the panel, it
-refuses a button or clock part over an enabled button, and a button over the clock (2.3, 2.16).
+refuses a button or clock part over an enabled button, and a button over the clock.
 
   panel.py [--dir DIR] [--state FILE] [--vid 04CC] [--pid 0802] [--delay MS] [-v]
   panel.py --dump [--png OUTDIR] [--state FILE]   print what the state holds, write its images
@@ -74,7 +74,7 @@ def u32(b):
 
 
 class Panel:
-    """Answers the commands of device-protocol.md section 2 and keeps the state of 2.20."""
+    """Answers the editor's commands and keeps the panel's state."""
 
     def __init__(self, state):
         self.state = state
