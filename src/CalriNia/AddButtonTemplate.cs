@@ -204,8 +204,8 @@ namespace CalriNia
                 }
                 FileInfo fileInfo = new FileInfo(textBox__新增按键_地址.Text);
                 // The file is decoded here only to check that it has a nonzero length and real
-                // dimensions. The bitmap is disposed on both paths.
-                FileStream fs = new FileStream(textBox__新增按键_地址.Text, FileMode.Open);
+                // dimensions, so it is opened for reading alone. The bitmap is disposed on both paths.
+                FileStream fs = new FileStream(textBox__新增按键_地址.Text, FileMode.Open, FileAccess.Read);
                 Bitmap bit = new Bitmap(fs);
                 fs.Close();
                 if (fileInfo.Length > 0 && bit.Width > 0 && bit.Height > 0 )

@@ -37,7 +37,6 @@ namespace CalriNia
                 // when it is missing.
                 FileStream fs = new FileStream(tempsavefloder + "\\" + cacheread.name + cacheread.image_path_back, FileMode.Open);
                 Image backimage = Image.FromStream(fs);
-                fs.Close();
 
                 btpar pars = new btpar();
                 pars.panelname = panel.Name;
@@ -46,9 +45,11 @@ namespace CalriNia
                 pars.brackimage = new Bitmap(brackgroudimage);
                 pars.backc = cacheread.backcolor;
                 // Scale the background to the button's stored size before disposing the loaded
-                // image. Only the new bitmap is used after this point.
+                // image and closing its stream, which the image may still read from. Only the new
+                // bitmap is used after this point.
                 pars.back = new Bitmap(backimage, cacheread.size);
                 backimage.Dispose();
+                fs.Close();
 
                 pars.back_size = cacheread.size;
                 pars.back_location = cacheread.location;

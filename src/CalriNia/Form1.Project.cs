@@ -401,8 +401,6 @@ namespace CalriNia
             yulan yulan = new yulan(datapath + "\\Project");
             if (DialogResult.OK == yulan.ShowDialog())
             {
-                // The dirty flag is cleared as soon as a file is chosen, before the load finishes.
-                Form1.needsavexml = false;
                 string tempsavefloder = yulan.OutPath().Replace(".dat", "");
                 #region 创建不重名临时文件夹
                 while (true)
@@ -418,10 +416,6 @@ namespace CalriNia
                     }
                 }
                 #endregion
-                // The destination passed is the folder path with the .dat file's directory
-                // stripped off. For "C:\p\a.dat" the directory is "C:\p\" and the temp folder is
-                // "C:\p\a", so "a" is passed (or "atemp" when "a" already existed).
-                LCDpingbianji.Packer.Unpack(yulan.OutPath(), tempsavefloder.Replace(yulan.OutPath().Replace(Path.GetFileName(yulan.OutPath()), ""), ""));
                 //改变xml
                 //xmlpath
                 string xmlpath = tempsavefloder + "\\" + "configured.xml";
@@ -433,6 +427,11 @@ namespace CalriNia
                 xmlopenfolder = xmlopenfolder.Substring(0, xmlopenfolder.Length - 1);
                 try
                 {
+                    // The destination passed is the folder path with the .dat file's directory
+                    // stripped off. For "C:\p\a.dat" the directory is "C:\p\" and the temp folder is
+                    // "C:\p\a", so "a" is passed (or "atemp" when "a" already existed). A file
+                    // that does not unpack fails the open like one that does not load.
+                    LCDpingbianji.Packer.Unpack(yulan.OutPath(), tempsavefloder.Replace(yulan.OutPath().Replace(Path.GetFileName(yulan.OutPath()), ""), ""));
                     #region 改变组件
                     LCDbutton tempform1lcdbutton = new LCDbutton(xmlpath);
                     //删除临时画布上组件
@@ -615,9 +614,10 @@ namespace CalriNia
                     // The unpacked folder is only scratch space. Everything needed was already
                     // copied into Form1.tempsavefloder.
                     if (Directory.Exists(xmlopenfolder)) Directory.Delete(xmlopenfolder, true);
-                    // Only a project that loaded takes the file's name; after a failure the one
-                    // still shown keeps its own.
+                    // Only a project that loaded takes the file's name and is unchanged; after a
+                    // failure the one still shown keeps its own, and its changes.
                     this.openedxml = yulan.OutPath();
+                    Form1.needsavexml = false;
                     this.Text = this.form1text + Path.GetFileName(openedxml);
                     #endregion
                     string text;

@@ -252,7 +252,8 @@ namespace LCDpingbianji
 
             FileInfo p = new FileInfo(path);
 
-            FileStream FileStream = new FileStream(path, FileMode.Open); //创建文件流
+            // Read access is all that is needed, so a read-only picture can be checked too.
+            FileStream FileStream = new FileStream(path, FileMode.Open, FileAccess.Read); //创建文件流
 
             Bitmap bm = new Bitmap(FileStream);
             FileStream.Close();
@@ -271,9 +272,10 @@ namespace LCDpingbianji
 
         private Bitmap creaticonimage(string path)
         {
-            FileStream FileStream = new FileStream(path, FileMode.Open); //创建文件流
+            // The stream stays open until the scaled copy below is made, since the bitmap may
+            // still read from it.
+            FileStream FileStream = new FileStream(path, FileMode.Open, FileAccess.Read); //创建文件流
             Bitmap srcimage = new Bitmap(FileStream);
-            FileStream.Close();
 
             Bitmap in4pic;
 
@@ -306,6 +308,7 @@ namespace LCDpingbianji
                 }
             }
             srcimage.Dispose();
+            FileStream.Close();
 
 
             // The thumbnail is always the full ImageSize, so every image list entry has the same
@@ -329,6 +332,8 @@ namespace LCDpingbianji
             listView_icons.Items.Clear();
             imageList_icons.Images.Clear();
             iconspath = new string[0];
+            // With no library there is nothing to list.
+            if (comboBox_iconlist.SelectedItem == null) return;
 
             string directoryselect = tubiaopath + "\\" + comboBox_iconlist.SelectedItem.ToString().Trim();
             if (Directory.Exists(directoryselect))
@@ -423,9 +428,9 @@ namespace LCDpingbianji
             {
                 for (int i = 0; i < comboBox_iconlist.Items.Count; i++)
                 {
-                    // The new library name is compared with the existing names by exact,
-                    // case-sensitive match.
-                    if (comboBox_iconlist.Items[i].ToString() == mytianjiatubiaoku.rename())
+                    // The new library name is compared with the existing names ignoring case, as
+                    // the folder names are.
+                    if (string.Equals(comboBox_iconlist.Items[i].ToString(), mytianjiatubiaoku.rename(), StringComparison.OrdinalIgnoreCase))
                     {
                         string exstring;
                         switch (CalriNia.Form1.cureentlanguage)
@@ -465,17 +470,20 @@ namespace LCDpingbianji
 
         private void button_addicon_Click(object sender, EventArgs e)
         {
+            // With no library there is nowhere to add the icon.
+            if (comboBox_iconlist.SelectedItem == null) return;
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 if (isicon(openFileDialog1.FileName) == true)
                 {
                     string filename = Path.GetFileName(openFileDialog1.FileName);
+                    string directoryselect = tubiaopath + "\\" + comboBox_iconlist.SelectedItem.ToString().Trim();
 
-                    // The name is compared only against items currently listed, which follow the
-                    // active category filter.
-                    for (int i = 0; i < listView_icons.Items.Count; i++)
+                    // The name is compared, ignoring case, against every file in the library
+                    // folder, also those that the category filter does not list.
+                    foreach (string existing in Directory.GetFiles(directoryselect))
                     {
-                        if (listView_icons.Items[i].Text == filename)
+                        if (string.Equals(Path.GetFileName(existing), filename, StringComparison.OrdinalIgnoreCase))
                         {
                             string exstring;
                             switch (CalriNia.Form1.cureentlanguage)
@@ -501,7 +509,6 @@ namespace LCDpingbianji
                         }
                     }
 
-                    string directoryselect = tubiaopath + "\\" + comboBox_iconlist.SelectedItem.ToString().Trim();
                     // File.Copy without overwrite throws if a file of that name already exists in
                     // the folder.
                     File.Copy(openFileDialog1.FileName, directoryselect + "\\" + Path.GetFileName(openFileDialog1.FileName));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -35,7 +36,10 @@ namespace LCDpingbianji.Tests
             Assert.Equal(3, library.Controls.Count);
 
             // Add: the image from the file dialog, then "..." for the icon, whose picker makes
-            // the library "Mine" and adds an icon to it.
+            // the library "Mine" and adds an icon to it. Another program has both pictures open
+            // for reading meanwhile.
+            FileStream imageOpen = new FileStream(image, FileMode.Open, FileAccess.Read, FileShare.Read);
+            FileStream iconOpen = new FileStream(icon, FileMode.Open, FileAccess.Read, FileShare.Read);
             AnswerFileDialog(image, () => Editor.Answer<AddButtonTemplate>(f =>
             {
                 Editor.Press(f, "button_tubiaoshow");
@@ -64,6 +68,8 @@ namespace LCDpingbianji.Tests
                 Editor.Press(s, "button_OK");
             });
             Editor.Menu(form, "contextMenuStrip_按键_son", library.Controls[0], "添加ToolStripMenuItem");
+            imageOpen.Dispose();
+            iconOpen.Dispose();
 
             Assert.Equal(4, library.Controls.Count);
             Form1.struct_pic_button added = contorl.readpicbutton("picbutton5");
@@ -157,6 +163,88 @@ namespace LCDpingbianji.Tests
             Assert.Equal("Mine", library);
             Assert.Equal("\\CalriNia\\tubiao\\Mine\\star.png", icon);
             Assert.Contains("238)", message);
+            Editor.Stop(form);
+        }
+
+        [Fact]
+        public void IconLibraryOfANameInAnotherCaseOrAnIconHiddenByTheFilterIsRefused()
+        {
+            Editor.Fresh();
+            Form1 form = Editor.Start();
+            string labels = File.ReadAllText("/CalriNia/tubiao/Default/label.txt");
+            string hidden = Picture("onoff.png", Color.Red, 40, 40);
+            string[] listed = null;
+
+            Editor.Answer<Icon_set>(s =>
+            {
+                Editor.Answer<tianjiatubiaoku>(t =>
+                {
+                    Editor.Get<TextBox>(t, "textBox_name").Text = "default";
+                    Editor.Press(t, "button_OK");
+                });
+                Editor.Press(s, "button_newlist");
+                listed = Editor.Get<ComboBox>(s, "comboBox_iconlist").Items.Cast<string>().ToArray();
+                // On/Off icons are not shown, so onoff.png is not listed.
+                Editor.Get<CheckBox>(s, "checkBox_onoff").Checked = false;
+                AnswerFileDialog(hidden);
+                Editor.Press(s, "button_addicon");
+                Editor.Press(s, "button_Cancel");
+            });
+            // The messages are answered; one more than the two expected ends the dialog with it.
+            List<string> texts = new List<string>();
+            Timer boxes = new Timer { Interval = 50 };
+            boxes.Tick += (o, e) =>
+            {
+                foreach (LCDpingbianji.selfmessagebox box in Application.OpenForms.OfType<LCDpingbianji.selfmessagebox>().Where(f => f.Visible).ToList())
+                {
+                    if (texts.Count == 2) throw new InvalidOperationException(Text(box));
+                    texts.Add(Text(box));
+                    Editor.Press(box, "button_ok");
+                }
+            };
+            boxes.Start();
+            try
+            {
+                new Icon_set("", "Default").ShowDialog();
+            }
+            finally
+            {
+                boxes.Dispose();
+            }
+            Assert.Equal(new[] { "The name has already been used! (Error code: 237)", "The icon name has already been used! (Error code: 238)" }, texts);
+            Assert.Equal(new[] { "Default" }, listed);
+            Assert.Equal(labels, File.ReadAllText("/CalriNia/tubiao/Default/label.txt"));
+            Editor.Stop(form);
+        }
+
+        [Fact]
+        public void IconPickerWithNoLibraryFiltersAndAddsNothing()
+        {
+            Editor.Fresh();
+            Form1 form = Editor.Start();
+            Directory.Delete("/CalriNia/tubiao/Default", true);
+            bool asked = false;
+            Timer files = new Timer { Interval = 50 };
+            files.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Assembly == typeof(Form).Assembly);
+                if (dialog == null) return;
+                asked = true;
+                All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Cancel").PerformClick();
+            };
+
+            Editor.Answer<Icon_set>(s =>
+            {
+                Editor.Get<CheckBox>(s, "checkBox_onoff").Checked = false;
+                files.Start();
+                Editor.Press(s, "button_addicon");
+                Editor.Pump(300);
+                files.Dispose();
+                Editor.Press(s, "button_Cancel");
+            });
+            new Icon_set("", "").ShowDialog();
+
+            Assert.False(asked);
             Editor.Stop(form);
         }
 

@@ -304,6 +304,24 @@ namespace LCDpingbianji.Tests
             Assert.Equal(1, contorl.countlcdbutton());
             Assert.Equal(title, form.Text);
             Assert.False(Directory.Exists(Project + "/broken"));
+            Assert.True(Form1.needsavexml);
+
+            // A project whose configured.xml is damaged inside the zip, so that unpacking fails.
+            using (ZipArchive zip = ZipFile.Open(Project + "/damaged.dat", ZipArchiveMode.Create))
+            {
+                using (StreamWriter w = new StreamWriter(zip.CreateEntry("configured.xml").Open())) w.Write(new string('x', 500));
+                zip.CreateEntryFromFile("/CalriNia/selectback.png", "yulan.png");
+            }
+            // Its compressed data starts after the 30-byte header, the name and the extra field.
+            byte[] damaged = File.ReadAllBytes(Project + "/damaged.dat");
+            damaged[30 + "configured.xml".Length + damaged[28]] = 0xFF;
+            File.WriteAllBytes(Project + "/damaged.dat", damaged);
+            messages = Messages("button_no", "button_ok");
+            Open(form, "damaged.dat");
+            Assert.Equal(new[] { "Save the project?", "Failure(Error code: 161)" }, messages());
+            Assert.Equal(new[] { "lcdbutton1", "lcdtime1" }, OnLcd(form));
+            Assert.False(Directory.Exists(Project + "/damaged"));
+            Assert.True(Form1.needsavexml);
             Editor.Stop(form);
         }
 
